@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Timers;
 
 public class ArmyPickingScript1 : MonoBehaviour {

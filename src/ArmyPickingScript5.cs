@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 /// <summary>
 /// Drives the level flow: intro typing, engine start, three landmines, soldier pickup and the
 /// helicopter finish. Most state is shared with other scripts through PlayerPrefs strings, which

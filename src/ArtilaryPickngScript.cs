@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using Prime31;
 
 /// <summary>
 /// Drives the artillery mission: objective 0 is hooking the artillery at the pick point, any later

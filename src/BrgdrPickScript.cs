@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using Prime31;
 
 /// <summary>
 /// Drives the officer mission: objective 0 picks up the officer at TargetDropPoint[0], later

@@ -1,5 +1,4 @@
 using UnityEngine ;
-using UnityEngine.UI ;
 
 /// <summary>
 /// Mission controller on the jeep: tracks the current objective, a per-objective fuel countdown and
