@@ -102,7 +102,7 @@ public class CanControlScript : MonoBehaviour {
         // PlayerPrefs and would otherwise see values from the previous run.
         PlayerPrefs.SetInt("PlayerHealth", 100);
         PlayerPrefs.SetInt("GameOver", 0);
-        PlayerPrefs.SetInt("Paused", 0);
+        PlayerPrefs.SetInt("Pause", 0);
         PlayerPrefs.SetInt("LevelClear", 0);
 
         //Navigation Arrow is not activated whenever game starts
@@ -130,7 +130,6 @@ public class CanControlScript : MonoBehaviour {
          rewardVideo = false;
         done = false;
         
-        DisableButtons = true;
         // The centre of mass is set in the car's local space, 0.5 above its origin.
         rigidbody.centerOfMass = new Vector3(0f, 0.5f, 0f);
         
@@ -268,12 +267,13 @@ public class CanControlScript : MonoBehaviour {
 
         steerAngle = SteerWheelAngle/20;
 
-        // Keyboard axis drive and steering. The on-screen and touch handlers below can overwrite
-        // these torques in the same frame.
+        // Keyboard axis drive, and steering while a steering key is held; otherwise the steering
+        // wheel's angle above is kept. The on-screen and touch handlers below can overwrite these
+        // torques in the same frame.
         RL.motorTorque = Input.GetAxis("Vertical") * Time.deltaTime * 500;
         RR.motorTorque = Input.GetAxis("Vertical") * Time.deltaTime * 500;
-        steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 500;
-        steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 500;
+        if (Input.GetAxis("Horizontal") != 0)
+            steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 500;
         
         
         // GetKeyDown fires only on the frame the key is pressed, so the up arrow applies torque
@@ -942,6 +942,7 @@ public class CanControlScript : MonoBehaviour {
 
     private void completeLevel()
     {
+        PlayerPrefs.SetString("LevelComplete", "True");
     }
 
     /// <summary>
