@@ -7,6 +7,8 @@ public class StartCamCtrl : MonoBehaviour {
 	public Transform endPos;
 	public Camera gameCam;
 	private bool stopped;
+	private bool moving;
+	public float speed = 20f;
 
 	// Use this for initialization
 	void Start () {
@@ -22,11 +24,15 @@ public class StartCamCtrl : MonoBehaviour {
 	}
 
 	void StartInterpolation(){
+		moving = true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	
+		// Once StartInterpolation has run, the camera moves toward endPos at speed units a second.
+		if(moving)
+			transform.position = Vector3.MoveTowards(transform.position, endPos.position, speed * Time.deltaTime);
 		// Snaps to the end once within 2 units and hands over after 2 s. stopped keeps that Invoke
 		// from repeating. Any key skips at once.
 		if(Vector3.Distance(transform.position, endPos.position) <= 2f && !stopped)
