@@ -12,7 +12,7 @@ namespace ChartboostSDK
 
 	public static class Chartboost
 	{
-		static HashSet<CBLocation> interstitials = new HashSet<CBLocation>(), rewardedVideos = new HashSet<CBLocation>();
+		internal static HashSet<CBLocation> interstitials = new HashSet<CBLocation>(), rewardedVideos = new HashSet<CBLocation>();
 
 		public static void cacheInterstitial(CBLocation location) { interstitials.Add(location); }
 		public static bool hasInterstitial(CBLocation location) { return interstitials.Contains(location); }

@@ -18,12 +18,13 @@ public static class HeyzapAds
 		public void fetch(string tag) { if (started) ready.Add(tag); }
 		public bool isAvailable(string tag) { return ready.Contains(tag); }
 		public void show(string tag) { if (ready.Remove(tag)) Debug.Log("Heyzap: " + label + " shown"); }
+		internal void clear() { ready.Clear(); }
 	}
 }
 
 public static class HZInterstitialAd
 {
-	static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("interstitial");
+	internal static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("interstitial");
 	public static void fetch(string tag) { ads.fetch(tag); }
 	public static bool isAvailable(string tag) { return ads.isAvailable(tag); }
 	public static void show(string tag) { ads.show(tag); }
@@ -31,7 +32,7 @@ public static class HZInterstitialAd
 
 public static class HZVideoAd
 {
-	static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("video ad");
+	internal static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("video ad");
 	public static void fetch(string tag) { ads.fetch(tag); }
 	public static bool isAvailable(string tag) { return ads.isAvailable(tag); }
 	public static void show(string tag) { ads.show(tag); }
@@ -39,7 +40,7 @@ public static class HZVideoAd
 
 public static class HZIncentivizedAd
 {
-	static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("incentivized video");
+	internal static readonly HeyzapAds.Kind ads = new HeyzapAds.Kind("incentivized video");
 	public static void fetch(string tag) { ads.fetch(tag); }
 	public static bool isAvailable(string tag) { return ads.isAvailable(tag); }
 	public static void show(string tag) { ads.show(tag); }

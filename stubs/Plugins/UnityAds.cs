@@ -4,7 +4,7 @@ namespace UnityEngine.Advertisements
 {
 	public static class Advertisement
 	{
-		static bool ready;
+		internal static bool ready;
 		public static bool isSupported { get { return true; } }
 		public static bool allowPrecache;
 		public static void Initialize(string appId, bool testMode) { ready = true; }
