@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): WWW and WWWForm, over a real HTTP request (HttpClient,
-// which honours the http_proxy setting).
+// which honours the http_proxy setting; a client per request, so it takes HttpClient.DefaultProxy as
+// it stands then).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -16,7 +17,6 @@ namespace UnityEngine
 	/// <summary>A coroutine that yields it resumes once the request is done.</summary>
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task request;
 
 		public string text { get; private set; }
@@ -31,6 +31,7 @@ namespace UnityEngine
 		{
 			try
 			{
+				using HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 				HttpResponseMessage reply = body == null ? await client.GetAsync(url) : await client.PostAsync(url, body);
 				text = await reply.Content.ReadAsStringAsync();
 				if (!reply.IsSuccessStatusCode) error = (int)reply.StatusCode + " " + reply.ReasonPhrase;
