@@ -46,8 +46,9 @@ public class AimController : MonoBehaviour {
 			                                    crossHair.localPosition.z);
 		}
 
-		// The clamps below use the pre-move offsets, so a drag can overshoot by one frame before
-		// it is pulled back to the edge.
+		// The clamps below use the offsets after this frame's move, so no frame ends past an edge.
+		differenceX=crossHair.localPosition.x-crossHairPivot.localPosition.x;
+		differenceY=crossHair.localPosition.y-crossHairPivot.localPosition.y;
 		if(crossHairPivot.localPosition.y > crossHair.localPosition.y)
 		{
 			crossHair.localPosition=new Vector3(crossHair.localPosition.x,

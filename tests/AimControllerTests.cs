@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+public class AimControllerTests : SceneTest
+{
+	[Theory]
+	[InlineData(140, -70, 2, 1)]
+	[InlineData(1000, 0, 7.5, 0)]
+	[InlineData(-1000, 0, -7.5, 0)]
+	[InlineData(0, -1000, 0, 7.5)]
+	[InlineData(0, 1000, 0, 0)]
+	public void DragMovesTheCrosshairAUnitPer70PixelsWithinItsBoundsAndThePipeAimsAtIt(float dx, float dy, float x, float y)
+	{
+		AimController aim = Fill(new GameObject("Aim").AddComponent<AimController>());
+		aim.touchAim = new TouchScreenVal();
+		Vector3 pivot = new Vector3(1, 2, 10);
+		aim.crossHairPivot.localPosition = pivot;
+		aim.crossHair.localPosition = pivot;
+		Host.Mouse(0, true, new Vector2(500, 300));
+		Host.Frame();
+		Host.Mouse(0, true, new Vector2(500 + dx, 300 + dy));
+		Host.Frame();
+
+		Vector3 offset = aim.crossHair.localPosition - pivot;
+		Assert.Equal(x, offset.x, 3);
+		Assert.Equal(y, offset.y, 3);
+		Assert.True(aim.waterPipe.forward == (aim.crossHair.position - aim.waterPipe.position).normalized);
+	}
+}
