@@ -404,7 +404,7 @@ time3 = 0;
 		}
 		
 		
-		if (PlayerPrefs.GetString ("StartButton") == "True") {
+		if (PlayerPrefs.GetString ("StartButton") == "True" || MainTimer > 240) {
 			
 			MainTimer=MainTimer+Time.deltaTime;
 			
@@ -412,9 +412,9 @@ time3 = 0;
 		}
 		
 			
-					// MainTimer only advances while "StartButton" is "True". The pickup code and
-					// EnableControls also write that pref, so the countdown pauses and resumes
-					// with them. The ranges share their edges and are tested in order, so the
+					// MainTimer advances while "StartButton" is "True", so pickups pause it, and
+					// past 240 on its own, as the branches below clear that pref. The ranges
+					// share their edges and are tested in order, so the
 					// earlier branch wins, e.g. 246 exactly runs the first camera window.
 					if (MainTimer >= 243 && MainTimer <=246) {  
 			
@@ -599,7 +599,7 @@ time3 = 0;
 				
 					
 				Invoke("EnableLevelComplete",2);
-				PlayerPrefs.SetString ("Level3Cleared" ,"True");
+				PlayerPrefs.SetString ("Level5Cleared" ,"True");
 						
 					ArmyManGlow4.SetActive(true);
 						

@@ -396,8 +396,9 @@ public class ArmyPickingScript4 : MonoBehaviour
 			
 		
 		
-		// The mission clock runs only while StartButton is "True". Clearing that pref pauses it.
-		if(PlayerPrefs.GetString ("StartButton") == "True")
+		// The mission clock runs while StartButton is "True", so clearing that pref pauses it, and
+		// past 300 on its own, as the branches below clear that pref.
+		if(PlayerPrefs.GetString ("StartButton") == "True" || MainTimer > 300.0f)
 		{
 			MainTimer = MainTimer + Time.deltaTime;
 		}

@@ -326,7 +326,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			HeliTranslateScript.enabled = true;
 			Heliwingsrotate.enabled = true;
 			Invoke ("EnableLevelComplete", 2.0f);
-			PlayerPrefs.SetString ("Level3Cleared", "True");
+			PlayerPrefs.SetString ("Level4Cleared", "True");
 		}
 	
 	}
