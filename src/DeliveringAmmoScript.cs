@@ -92,8 +92,8 @@ public class DeliveringAmmoScript : MonoBehaviour {
 			if (timeToStay >= 3){
 				TargetDropPoint[Objective].SetActive(false);   //deactivates TargetDropPoint
 				
-				// The first point loads all five crates. Each later point hides one crate, e.g.
-				// moving from point 1 to point 2 hides AmmoCrates[1].
+				// The first point loads all five crates. Each later point hides the next crate, e.g.
+				// moving from point 1 to point 2 hides AmmoCrates[0], and the last point AmmoCrates[4].
 				if(Objective == 0){
 					Objective ++;
 					TargetDropPoint[Objective].SetActive(true); //Activate TargetDropPoint
@@ -110,7 +110,7 @@ public class DeliveringAmmoScript : MonoBehaviour {
 				else if(Objective != 5){
 					Objective ++;
 					TargetDropPoint[Objective].SetActive(true); //Activate TargetDropPoint
-					AmmoCrates[Objective - 1].SetActive(false);
+					AmmoCrates[Objective - 2].SetActive(false);
                     SavedTime = RemainFuelTime;
                     ElapseFuelTime = 0;
 					PlayerPrefs.SetString("StartButton", "True");
