@@ -65,15 +65,13 @@ public class PickingObjective1Script : MonoBehaviour
 	}
 	
 	
-	/// <summary>
-	/// Nothing here saves the remaining fuel to PlayerPrefs; only health is saved each frame.
-	/// </summary>
 	void Update ( )
 	{
 
 		PlayerPrefs.SetFloat ( "ArmyJeepHealth" , ArmyJeepHealth ) ;
 		ElapseFuelTime += Time.deltaTime ;
 		RemainFuelTime = ObjFuelTime [ Objective ] - ElapseFuelTime ;
+		PlayerPrefs.SetFloat ( "RemTime" , Mathf.FloorToInt ( RemainFuelTime ) ) ;
 		// While this stays true, MissionFailed is queued again every frame. It only sets the
 		// "GameOver" flag, so the repeats have no further effect.
 		if( RemainFuelTime <= 0.0f )
@@ -93,11 +91,10 @@ public class PickingObjective1Script : MonoBehaviour
 		if( other.gameObject.tag == "TargetPoint" )
 		{
 			timeToStay += Time.deltaTime ;
-			// Cleared on every frame inside a target, even before the 3-second stay is complete.
-			PlayerPrefs.SetString ( "StartButton" , "False" ) ;
 			
 			if( timeToStay >= 3f )
 			{
+				PlayerPrefs.SetString ( "StartButton" , "False" ) ;
 				Debug.Log ( Vector3.Distance ( OfficerToPickWalk.transform.position , OfficerPickEndPoint.position ) ) ;
 				
 				// Pickup target: the officer walks in while the main camera is off, and the
