@@ -134,6 +134,7 @@ public class BrgdrPickScript : MonoBehaviour {
 						Objective++;
 						Debug.Log(Objective);
 						TargetDropPoint[Objective].SetActive(true);
+						timeToStay=0;
 					}
 				}
 				else
