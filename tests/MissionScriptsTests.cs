@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,14 +45,6 @@ public class MissionScriptsTests : SceneTest
 		Set("MainCamera", camera);
 		Set("ObjFuelTime", new[] { fuel, fuel, fuel, fuel, fuel, fuel });
 		Fill(mission, 7);
-		// Fill gives a Transform field a second Transform on its object; the scripts also read .transform.
-		foreach (FieldInfo f in type.GetFields())
-			if (f.FieldType == typeof(Transform)) f.SetValue(mission, ((Transform)f.GetValue(mission)).gameObject.transform);
-			else if (f.FieldType == typeof(Transform[]))
-			{
-				Transform[] a = (Transform[])f.GetValue(mission);
-				for (int i = 0; i < a.Length; i++) a[i] = a[i].gameObject.transform;
-			}
 		GameObject[] points = Get<GameObject[]>("TargetDropPoint");
 		for (int i = 0; i < points.Length; i++)
 		{

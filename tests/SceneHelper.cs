@@ -42,6 +42,8 @@ public abstract class SceneTest
 			go.AddComponent<Rigidbody>();
 			return go;
 		}
+		if (type == typeof(Transform))
+			return new GameObject(name).transform;
 		if (typeof(Component).IsAssignableFrom(type))
 			return Add(new GameObject(name), type);
 		if (type == typeof(GUISkin))
