@@ -13,14 +13,8 @@ public class ArmyPickingScript345Tests : SceneTest
 	/// <summary>The jeep with both scripts, two cameras tagged MainCamera, the mines far off, the bus 40 ahead.</summary>
 	void Build(Type type)
 	{
-		jeep = new GameObject("Jeep");
-		jeep.AddComponent<AudioSource>();
-		jeep.AddComponent<Rigidbody>();
-		car = jeep.AddComponent<CanControlScript>();
-		car.Buttons = new GameObject("Buttons");
-		foreach (string b in new[] { "Acc", "Reverse", "Brake", "Pause" })
-			Add(new GameObject(b), typeof(GUITexture)).transform.parent = car.Buttons.transform;
-		Fill(car);
+		car = Jeep();
+		jeep = car.gameObject;
 		level = (MonoBehaviour)Add(jeep, type);
 		Set("CanControls", car);
 		Set("ArmyJeep", jeep);

@@ -15,18 +15,8 @@ public class ArmyPickingScriptTests : SceneTest
 
 	void Build(Type script)
 	{
-		jeep = new GameObject("Jeep");
-		jeep.AddComponent<AudioSource>();
-		jeep.AddComponent<Rigidbody>();
-		car = jeep.AddComponent<CanControlScript>();
-		car.Buttons = new GameObject("Buttons");
-		foreach (string b in new[] { "Acc", "Reverse", "Brake", "Pause" })
-		{
-			GameObject child = new GameObject(b);
-			child.AddComponent<GUITexture>();
-			child.transform.parent = car.Buttons.transform;
-		}
-		Fill(car);
+		car = Jeep();
+		jeep = car.gameObject;
 		cam = new GameObject("MainCamera") { tag = "MainCamera" };
 		cam.AddComponent<Camera>();
 		level = (MonoBehaviour)Add(jeep, script);

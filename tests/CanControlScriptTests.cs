@@ -13,18 +13,11 @@ public class CanControlScriptTests : SceneTest
 		Application.LoadLevel(level);
 		for (int i = 0; i < 9; i++) { int n = i; Host.levels[i] = () => loads.Add(n); }
 		PlayerPrefs.SetString("StartButton", "True");
-		GameObject go = new GameObject("Car");
-		go.AddComponent<AudioSource>();
-		go.AddComponent<Rigidbody>();
-		CanControlScript car = Fill(go.AddComponent<CanControlScript>());
+		CanControlScript car = Jeep();
 		car.ReverseTopSpeed = -20;
 		string[] names = { "Acc", "Reverse", "Brake", "Pause" };
 		for (int i = 0; i < 4; i++)
-		{
-			GameObject b = new GameObject(names[i]);
-			b.transform.parent = car.Buttons.transform;
-			b.AddComponent<GUITexture>().pixelInset = new Rect(500 + 100 * i, 0, 100, 100);
-		}
+			car.Buttons.transform.FindChild(names[i]).GetComponent<GUITexture>().pixelInset = new Rect(500 + 100 * i, 0, 100, 100);
 		Host.Frame(Step);
 		return car;
 	}

@@ -57,6 +57,19 @@ public abstract class SceneTest
 		return o;
 	}
 
+	/// <summary>The jeep of a level: CanControlScript with its Buttons (GUITextures Acc, Reverse, Brake, Pause), an AudioSource and a Rigidbody.</summary>
+	public static CanControlScript Jeep()
+	{
+		GameObject jeep = new GameObject("Jeep");
+		jeep.AddComponent<AudioSource>();
+		jeep.AddComponent<Rigidbody>();
+		CanControlScript car = jeep.AddComponent<CanControlScript>();
+		car.Buttons = new GameObject("Buttons");
+		foreach (string b in new[] { "Acc", "Reverse", "Brake", "Pause" })
+			Add(new GameObject(b), typeof(GUITexture)).transform.parent = car.Buttons.transform;
+		return Fill(car);
+	}
+
 	public static Component Add(GameObject go, Type type)
 	{
 		return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
