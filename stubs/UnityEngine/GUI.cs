@@ -45,7 +45,6 @@ namespace UnityEngine
 		{
 			Record("Texture", position, (object)image == null ? null : image.name);
 		}
-		public static void Label(Rect position, string text) { Record("Label", position, text); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text); }
 
 		/// <summary>True when the host's click of this frame lies in the rect (GUI.matrix is not applied).</summary>

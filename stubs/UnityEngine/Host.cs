@@ -48,8 +48,6 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += step) Frame(step);
 		}
 
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
-
 		/// <summary>Holds or lets go of a key; the change counts as down or up in the next frame.</summary>
 		public static void Key(KeyCode key, bool held)
 		{

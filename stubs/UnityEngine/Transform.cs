@@ -30,7 +30,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 position
 		{
 			get { return (object)parentTransform == null ? localPos : parentTransform.rotation * localPos + parentTransform.position; }
@@ -41,7 +40,6 @@ namespace UnityEngine
 			get { return (object)parentTransform == null ? localRot : parentTransform.rotation * localRot; }
 			set { localRot = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
