@@ -227,8 +227,9 @@ public class CanControlScript : MonoBehaviour {
         //Pause Events
         if (GameOver || GamePaused || LevelCompleted)
         {
-            // This runs once per pause, because the buttons are hidden by the block above or here,
-            // and later frames skip it.
+            // By the frame after a pause or game over, the block above has already hidden the
+            // buttons, so this is skipped; OnGUI's menus pause the fire themselves, and the pause
+            // menu mutes the alarm.
             if (Buttons.activeInHierarchy)
             {
                 Buttons.SetActive(false);
@@ -768,6 +769,8 @@ public class CanControlScript : MonoBehaviour {
             {
                 PlayerPrefs.SetInt("Pause", 1);
                 PauseBool = false;
+                FireScript.paused = true;
+                alarm.audio.mute = true;
             }
 
             PlayerPrefs.SetString("StartButton", "False");

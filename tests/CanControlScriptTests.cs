@@ -114,7 +114,7 @@ public class CanControlScriptTests : SceneTest
 		Assert.Equal(new[] { 1 }, loads);
 	}
 
-	/// <summary>Resume at GUI y 230, Restart at 320, Menu at 420. A stale "Pause" flag of the last run is reset at Start.</summary>
+	/// <summary>Resume at GUI y 230, Restart at 320, Menu at 420. A stale "Pause" flag of the last run is reset at Start. The fire and the alarm are muted while paused.</summary>
 	[Theory]
 	[InlineData("key", 230f, -1)]
 	[InlineData("mouse", 320f, 3)]
@@ -124,6 +124,9 @@ public class CanControlScriptTests : SceneTest
 		PlayerPrefs.SetInt("Pause", 1);
 		CanControlScript car = Car();
 		Assert.Equal(0, PlayerPrefs.GetInt("Pause"));
+		GameObject fire = new GameObject("Fire");
+		fire.AddComponent<AudioSource>();
+		fire.AddComponent<FireScript>();
 
 		if (how == "key") Host.Key(KeyCode.Escape, true);
 		if (how == "mouse") Host.Mouse(0, true, At("Pause"));
@@ -138,6 +141,7 @@ public class CanControlScriptTests : SceneTest
 		Host.Play(0.1f, Step);
 		Assert.Equal(0, PlayerPrefs.GetInt("Pause"));
 		Assert.False(car.Buttons.activeInHierarchy);
+		Assert.True(fire.audio.mute && car.alarm.audio.mute);
 
 		Host.Click(470, buttonY);
 		Host.Frame(Step);
@@ -147,6 +151,7 @@ public class CanControlScriptTests : SceneTest
 			Host.Frame(Step);
 			Assert.False(Shows("PauseText"));
 			Assert.True(car.Buttons.activeInHierarchy);
+			Assert.False(fire.audio.mute || car.alarm.audio.mute);
 		}
 		else Assert.Equal(new[] { level }, loads);
 	}
