@@ -37,9 +37,10 @@ public class AimController : MonoBehaviour {
 		differenceX=crossHair.localPosition.x-crossHairPivot.localPosition.x;
 		differenceY=crossHair.localPosition.y-crossHairPivot.localPosition.y;
 
-		// Drag input is applied only while the crosshair was inside bounds, using offsets measured
-		// before this frame's move.
-		if(crossHair.localPosition.y>=crossHairPivot.localPosition.y && differenceY<=7.5f && differenceX<= 7.5f && differenceX >= -7.5f)
+		// Drag input is applied while the crosshair is not below its pivot. The clamps below keep
+		// it within bounds; an offset read back from an edge can round past 7.5, so it is not
+		// tested here, or a crosshair at an edge would take no further drag.
+		if(crossHair.localPosition.y>=crossHairPivot.localPosition.y)
 		{
 			crossHair.localPosition=new Vector3(crossHair.localPosition.x + (direction.x/70f),
 			                                    crossHair.localPosition.y - (direction.y/70f),
