@@ -278,4 +278,8 @@ public class DeliveringAmmoScript : MonoBehaviour {
         PlayerPrefs.SetString("GameOver", "True");
 		Debug.Log ("MissionFailed............ You are Out of Fuel");
 	}
+
+	// Star refills from VehicleControlScript on the same jeep: health and the fuel clock live here.
+	void RefillHealth(float health) { ArmyJeepHealth += health; }
+	void RefillTime(float seconds) { ElapseFuelTime -= seconds; }
 }

@@ -337,4 +337,8 @@ public class PickingFieldSurveyer : MonoBehaviour
 	void OnGui ( )
 	{
 	}
+
+	// Star refills from VehicleControlScript on the same jeep: health and the fuel clock live here.
+	void RefillHealth ( float health ) { ArmyJeepHealth += health ; }
+	void RefillTime ( float seconds ) { ElapseFuelTime -= seconds ; }
 }

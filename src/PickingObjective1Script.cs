@@ -337,4 +337,7 @@ public class PickingObjective1Script : MonoBehaviour
 		Debug.Log ( "MissionFailed............ You are Out of Fuel" ) ;
 	}
 
+	// Star refills from VehicleControlScript on the same jeep: health and the fuel clock live here.
+	void RefillHealth ( float health ) { ArmyJeepHealth += health ; }
+	void RefillTime ( float seconds ) { ElapseFuelTime -= seconds ; }
 }

@@ -670,9 +670,12 @@ public class VehicleControlScript : MonoBehaviour {
 					{
 			           // Each refill costs one stored star and is refused below one. Health
 			           // refills add 50 and have no upper cap.
+			           // The mission script on the jeep owns health and the fuel clock, and writes
+			           // both prefs each frame, so the health and time refills go to it too.
 			           if ( PlayerPrefs.GetFloat("Stars") >= 1f) 
 			        	{
 							PlayerPrefs.SetFloat("ArmyJeepHealth", PlayerPrefs.GetFloat("ArmyJeepHealth") + 50);
+							SendMessage("RefillHealth", 50f);
 							PlayerPrefs.SetFloat("Stars", PlayerPrefs.GetFloat("Stars") - 1f);
 						}
 					}
@@ -704,6 +707,7 @@ public class VehicleControlScript : MonoBehaviour {
 			        	{
 							// Adds 50 seconds to the remaining time per star.
 							PlayerPrefs.SetFloat("RemTime", PlayerPrefs.GetFloat("RemTime") + 50);
+							SendMessage("RefillTime", 50f);
 							PlayerPrefs.SetFloat("Stars", PlayerPrefs.GetFloat("Stars") - 1f);
 						}
 					}

@@ -182,4 +182,34 @@ public class MissionScriptsTests : SceneTest
 		Assert.Equal("True", PlayerPrefs.GetString("GameOver"));
 		if (how == "Explosives") Assert.False(Get<GameObject>("ArmyJeepMeshRend").activeInHierarchy);
 	}
+
+	/// <summary>VehicleControlScript's health and time refills (a star each) reach the mission script, which owns both: a second later they still stand.</summary>
+	[Theory]
+	[InlineData(typeof(BrgdrPickScript))]
+	[InlineData(typeof(CaptnAssigndScript))]
+	[InlineData(typeof(DeliveringAmmoScript))]
+	[InlineData(typeof(PickingFieldSurveyer))]
+	[InlineData(typeof(PickingObjective1Script))]
+	[InlineData(typeof(SecurePickingOfficer))]
+	[InlineData(typeof(TroopsPickandDropObjective))]
+	public void HealthAndTimeRefillsLast(Type type)
+	{
+		Build(type, controls: true, fuel: 8);
+		Host.Frame(Step);
+		while (PlayerPrefs.GetFloat("ArmyJeepHealth") >= 30)
+		{
+			jeep.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall"), new Vector3(0, 0, 80)));
+			Host.Frame(Step);
+		}
+		float health = PlayerPrefs.GetFloat("ArmyJeepHealth");
+		foreach (string button in new[] { "style15", "style19" })
+		{
+			Vector2 at = Host.Drawn.Find(d => d.what == button).rect.center;
+			Host.Click(at.x, at.y);
+			Host.Frame(Step);
+		}
+		Host.Play(1f, Step);
+		Assert.Equal(health + 50, PlayerPrefs.GetFloat("ArmyJeepHealth"));
+		Assert.InRange(PlayerPrefs.GetFloat("RemTime"), 55f, 58f);
+	}
 }

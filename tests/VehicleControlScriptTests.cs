@@ -131,27 +131,32 @@ public class VehicleControlScriptTests : SceneTest
 		Assert.Equal(0f, v.FR.steerAngle);
 	}
 
+	/// <summary>With a mission script on the jeep, which owns health and the fuel clock: a second later the HUD still shows the refill.</summary>
 	[Theory]
-	[InlineData("style15", "ArmyJeepHealth", 20, 50, 3)]
+	[InlineData("style15", "ArmyJeepHealth", 10, 50, 3)] // three hits of 30
 	[InlineData("style17", null, 0, 100, 3)] // fuel
 	[InlineData("style19", "RemTime", 5, 50, 3)]
-	[InlineData("style15", "ArmyJeepHealth", 20, 50, 0.9f)]
+	[InlineData("style15", "ArmyJeepHealth", 10, 50, 0.9f)]
 	[InlineData("style17", null, 0, 100, 0.9f)]
 	[InlineData("style19", "RemTime", 5, 50, 0.9f)]
 	public void EachRefillTakesOneStarAndIsRefusedUnderOne(string button, string key, float low, float gain, float stars)
 	{
 		PlayerPrefs.SetFloat("Stars", stars);
-		if (key != null) PlayerPrefs.SetFloat(key, low);
 		VehicleControlScript v = Jeep();
+		Fill(v.gameObject.AddComponent<ArtilaryPickngScript>()).ObjFuelTime = new[] { key == "RemTime" ? low + 6 : 100 };
 		Host.Frame();
+		for (int i = 0; key == "ArmyJeepHealth" && i < 3; i++)
+			v.SendMessage("OnCollisionEnter", new Collision(new GameObject("Wall"), new Vector3(0, 0, 80)));
 		v.FR.rpm = key == null ? 14000 : 0;
 		Host.Play(5); // 14000 * 5 s / (2 * 70): all 500 fuel
 		v.FR.rpm = 0;
 		Vector2 at = Host.Drawn.Find(d => d.what == button).rect.center;
 		Host.Click(at.x, at.y);
 		Host.Frame();
-		Host.Frame();
-		Assert.Equal(low + (stars >= 1 ? gain : 0), key == null ? Bar(true) / 0.42f : PlayerPrefs.GetFloat(key), 1);
+		Host.Play(1);
+		float shown = key == null ? Bar(true) / 0.42f : key == "ArmyJeepHealth" ? Bar(false) / 2.75f
+			: float.Parse(Host.Drawn.Find(d => d.rect.x > 440 && d.rect.x < 460).what) + 1; // the time label, a second on
+		Assert.Equal(low + (stars >= 1 ? gain : 0), shown, 1);
 		Assert.Equal(stars >= 1 ? stars - 1 : stars, PlayerPrefs.GetFloat("Stars"));
 		Assert.Equal(stars < 1, Drew(button));
 	}
