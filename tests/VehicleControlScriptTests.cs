@@ -155,7 +155,7 @@ public class VehicleControlScriptTests : SceneTest
 		Host.Frame();
 		Host.Play(1);
 		float shown = key == null ? Bar(true) / 0.42f : key == "ArmyJeepHealth" ? Bar(false) / 2.75f
-			: float.Parse(Host.Drawn.Find(d => d.rect.x > 440 && d.rect.x < 460).what) + 1; // the time label, a second on
+			: float.Parse(Host.Drawn.Find(d => d.kind == "Label" && d.rect.x == 450).what) + 1; // the time label, a second on
 		Assert.Equal(low + (stars >= 1 ? gain : 0), shown, 1);
 		Assert.Equal(stars >= 1 ? stars - 1 : stars, PlayerPrefs.GetFloat("Stars"));
 		Assert.Equal(stars < 1, Drew(button));
