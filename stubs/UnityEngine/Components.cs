@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): assets, sound, animation, camera and physics parts.
-// Plain: no sound is played, nothing is drawn and no physics runs (the host sends the messages).
+// Plain: no sound is played (Host.Sounds records the one-shots), nothing is drawn and no physics runs (the host sends the messages).
 namespace UnityEngine
 {
 	public class Texture : Object { }
@@ -12,8 +12,9 @@ namespace UnityEngine
 		public bool mute;
 		public void Play() { }
 		public void Stop() { }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
+		/// <summary>Plays nothing; the clip's name is added to Host.Sounds.</summary>
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Host.Sounds.Add(clip == null ? null : clip.name); }
 	}
 
 	public static class AudioListener

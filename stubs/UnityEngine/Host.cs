@@ -31,6 +31,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			GUI.Reset();
 			Debug.log.Clear();
+			Sounds.Clear();
 		}
 
 		/// <summary>Plays one frame of step seconds (scaled by Time.timeScale).</summary>
@@ -77,5 +78,8 @@ namespace UnityEngine
 
 		/// <summary>The Debug.Log lines so far.</summary>
 		public static List<string> Log { get { return Debug.log; } }
+
+		/// <summary>The clips that AudioSource.PlayOneShot played so far, by name.</summary>
+		public static List<string> Sounds = new List<string>();
 	}
 }
