@@ -58,6 +58,7 @@ public class ArmyPickingScript : MonoBehaviour {
 	public GameObject Ignition_Sound;
 	private bool Danger_Bool = false;
 	private bool Danger_Bool1 = false;
+	private bool bombsoundbool;
 	public Texture Danger_texture;
 
 
@@ -76,6 +77,7 @@ public class ArmyPickingScript : MonoBehaviour {
 		// Shared flags are reset at level start so values saved from a previous run don't carry
 		// over.
 		PlayerPrefs.SetString("SoundBool","False");
+		PlayerPrefs.SetString("NullBoolean","False");
 		Army_Jeep.SetActive(false);
 		EnableMine = false;
 		EnableMine1 = false;
@@ -150,7 +152,7 @@ public class ArmyPickingScript : MonoBehaviour {
 			EnableMine = false;
 		}
 
-		// Within 5 units the mine triggers, within 10 the blast sound plays every frame, and
+		// Within 5 units the mine triggers, within 10 the blast sound plays (once a level), and
 		// within 70 the danger icon shows. Both mines test "EnableBomb", so the first hit disarms
 		// both.
 		if(PlayerPrefs.GetString("EnableBomb") == "True")
@@ -164,9 +166,10 @@ public class ArmyPickingScript : MonoBehaviour {
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
 
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) <= 10 && !bombsoundbool)
 			{
 				audio.PlayOneShot(BombExplosionSound,2);
+				bombsoundbool = true;
 			}
 
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position) >= 70)
@@ -180,10 +183,11 @@ public class ArmyPickingScript : MonoBehaviour {
 	    }
 
 
-		// Runs every frame while ExplosionBool is true, which lasts about 1 s until
-		// DisableExplosionBool.
+		// Runs once per blast: the flag is cleared at once, and DisableExplosionBool ends the
+		// camera shake 1 s later.
 		if(ExplosionBool)
 		{
+			ExplosionBool = false;
 			ExplosionClone = Instantiate(Mine1,HitPoint.transform.position,Quaternion.identity)as GameObject;
 			Camera.main.fieldOfView = 80;
 			Destroy(ExplosionClone,1);
@@ -214,9 +218,10 @@ public class ArmyPickingScript : MonoBehaviour {
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
 			
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) <= 10 && !bombsoundbool)
 			{
 				audio.PlayOneShot(BombExplosionSound,2);
+				bombsoundbool = true;
 			}
 
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position) >= 70)
@@ -232,6 +237,7 @@ public class ArmyPickingScript : MonoBehaviour {
 		
 		if(ExplosionBool1)
 		{
+			ExplosionBool1 = false;
 			ExplosionClone = Instantiate(Mine1,HitPoint1.transform.position,Quaternion.identity)as GameObject;
 			Camera.main.fieldOfView = 80;
 			Destroy(ExplosionClone,1);
@@ -352,7 +358,8 @@ public class ArmyPickingScript : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("Counter",1);
 			PlayerPrefs.SetInt("Counter1",1);
-			audio.PlayOneShot(GlowPickSound,1);
+			if(time == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			GlowPoint2.SetActive(true);
 			Camera.main.fieldOfView = 70;
 			GetComponent<CanControlScript>().Breakfunction();
@@ -363,7 +370,8 @@ public class ArmyPickingScript : MonoBehaviour {
 		}
 
 		else if(other.gameObject.tag == "Majic1"){
-			audio.PlayOneShot(GlowPickSound,1);
+			if(time1 == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			// Zeroing time stops the first-pickup branch in Update once the second point is
 			// reached.
 			time = 0;

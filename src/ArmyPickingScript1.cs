@@ -65,6 +65,7 @@ public class ArmyPickingScript1 : MonoBehaviour {
 		KeyBool = false;
 		TypingBool = true;
 		PlayerPrefs.SetString ("SoundBool", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 		EngineBool = false;
 		Army_Jeep.SetActive (false);
 		CameraShakeScript.enabled = false;
@@ -156,11 +157,12 @@ public class ArmyPickingScript1 : MonoBehaviour {
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
 
-			// This range contains the 5-unit trigger, so the sound plays once for every frame the
-			// jeep is within 10 units until the bomb is disarmed.
-			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint .transform.position) <= 10.0f)
+			// This range contains the 5-unit trigger. The sound plays the first time the jeep is
+			// within 10 units of a mine, once a level, not on every frame.
+			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint .transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot  (BombExplosionSound ,2.0f);
+				bombsoundbool = true ;
 			}
 			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint .transform.position) >= 100.0f)
 			{
@@ -176,10 +178,11 @@ public class ArmyPickingScript1 : MonoBehaviour {
 
 
 		}
-		// This runs every frame for the one second before DisableExplosionBool, so each frame
-		// spawns another explosion and wreck, vibrates and takes another 100 health.
+		// The flag is cleared at once, so one explosion and wreck spawn and 100 health is taken
+		// once; DisableExplosionBool ends the camera shake a second later.
 		if (ExplosionBool)
 		{
+			ExplosionBool = false ;
 			ExplosionClone = Instantiate (Mine1,HitPoint .transform.position,Quaternion .identity) as GameObject ;
 			Camera.main.fieldOfView = 80 ;
 			Destroy (ExplosionClone ,1);
@@ -212,9 +215,10 @@ public class ArmyPickingScript1 : MonoBehaviour {
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
 			
-			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint1 .transform.position) <= 10.0f)
+			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint1 .transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot  (BombExplosionSound ,2.0f);
+				bombsoundbool = true ;
 			}
 			if (Vector3.Distance (ArmyJeep.transform.position ,HitPoint1 .transform.position) >= 100.0f)
 			{
@@ -232,6 +236,7 @@ public class ArmyPickingScript1 : MonoBehaviour {
 		}
 		if (ExplosionBool1)
 		{
+			ExplosionBool1 = false ;
 			// The second mine writes into ExplosionClone as well; the Destroy on the next line
 			// still gets the clone it just made.
 			ExplosionClone = Instantiate (Mine1,HitPoint1 .transform.position,Quaternion .identity) as GameObject ;
@@ -331,7 +336,8 @@ public class ArmyPickingScript1 : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt ("Counter",1);
 						PlayerPrefs.SetInt ("Counter1",1);
-						audio.PlayOneShot (GlowPickSound,1.0f);
+						if (time == 0)
+							audio.PlayOneShot (GlowPickSound,1.0f);
 			GlowPoint2.SetActive (true);
 			Camera.main.fieldOfView = 60;
 			GetComponent<CanControlScript >(). Breakfunction();
@@ -344,7 +350,8 @@ public class ArmyPickingScript1 : MonoBehaviour {
 			// second pickup is building up.
 			time = 0;
 			Camera.main.fieldOfView = 60;
-			audio.PlayOneShot (GlowPickSound,1.0f);
+			if (time1 == 0)
+				audio.PlayOneShot (GlowPickSound,1.0f);
 			time1 = Time.deltaTime + time1;
 			GetComponent<CanControlScript >(). Breakfunction();
 		}

@@ -57,6 +57,7 @@ public class ArmyPickingScript2 : MonoBehaviour {
 	public GameObject ExplosionEndPoint;
 	bool Danger_Bool;
 	bool Danger_Bool1;
+	bool bombsoundbool;
 	public Texture Danger_texture;
 	// Use this for initialization
 	void Start () 
@@ -74,6 +75,7 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		EnableMine1=false;
 		time2=0;
 		PlayerPrefs.SetString ("SoundBool","False");
+		PlayerPrefs.SetString ("NullBoolean","False");
 		time3=0;
 		PlayerPrefs.SetString("HeliAnimtionOn","False");
 		PlayerPrefs.SetString("Level3Cleared","False");
@@ -178,11 +180,12 @@ public class ArmyPickingScript2 : MonoBehaviour {
 
 
 			}
-			// The 10-unit check runs every frame while armed, so the explosion sound can stack for
-			// each frame spent within range.
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)<=10)
+			// The explosion sound plays the first time the jeep comes within 10 units, once a
+			// level, so it does not stack for each frame spent within range.
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint.transform.position)<=10 && !bombsoundbool)
 			{
 				audio.PlayOneShot( BombExplosionSound,2.0F);
+				bombsoundbool=true;
 
 			}
 			// Both 70-unit checks are true at exactly 70; the later one wins, so the warning shows
@@ -199,10 +202,11 @@ public class ArmyPickingScript2 : MonoBehaviour {
 				
 			}
 		}
-		// This branch runs every frame for the one second until DisableExplosionBool fires, so a
-		// new mine clone and jeep wreck spawn and 100 health is removed each frame, not once.
+		// The flag is cleared at once, so one mine clone and jeep wreck spawn and 100 health is
+		// removed once; DisableExplosionBool ends the camera shake a second later.
 		if(ExplosionBool)
 		{
+			ExplosionBool=false;
 			
 			ExplosionClone = Instantiate(Mine1, HitPoint.transform.position, Quaternion.identity) as GameObject;
 			
@@ -211,8 +215,7 @@ public class ArmyPickingScript2 : MonoBehaviour {
 			
 			Instantiate(ArmyJeepDestructionPrefab, ExplosionEndPoint.transform.position, Quaternion.identity);
 			ArmyJeepGameObject.SetActive(false);
-			// Health can go negative; no lower bound is applied here. At 60 fps for one second
-			// that is about 6000 taken off.
+			// Health can go negative; no lower bound is applied here.
 			PlayerPrefs.SetInt("PlayerHealth",PlayerPrefs.GetInt("PlayerHealth")-100);
 			
 			Handheld.Vibrate ();
@@ -238,9 +241,10 @@ public class ArmyPickingScript2 : MonoBehaviour {
 				
 				
 			} 
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)<=10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)<=10 && !bombsoundbool)
 			{
 				audio.PlayOneShot( BombExplosionSound,2.0F);
+				bombsoundbool=true;
 
 			} 
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint1.transform.position)>=70)
@@ -255,6 +259,7 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		}
 		if(ExplosionBool1)
 		{
+			ExplosionBool1=false;
 			
 			ExplosionClone = Instantiate(Mine1, HitPoint1.transform.position, Quaternion.identity) as GameObject;
 			
@@ -401,7 +406,8 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		if(other.gameObject.tag=="Majic")
 		{PlayerPrefs.SetInt("Counter",1);
 			PlayerPrefs.SetInt("Counter1",1);
-			audio.PlayOneShot( GlowPickSound,1.0F);
+			if(time==0)
+				audio.PlayOneShot( GlowPickSound,1.0F);
 			GlowPoint2.SetActive(true);
 			Camera.main.fieldOfView=70;
 			GetComponent<CanControlScript>().Breakfunction();
@@ -409,7 +415,8 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		}
 		else if(other.gameObject.tag=="Majic1")
 		{
-			audio.PlayOneShot( GlowPickSound,1.0F);
+			if(time1==0)
+				audio.PlayOneShot( GlowPickSound,1.0F);
 			// Entering the next zone zeroes the earlier timer so the earlier branch in Update no
 			// longer takes priority.
 			time=0;
@@ -422,7 +429,8 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		}
 		else if(other.gameObject.tag=="Majic2")
 		{
-			audio.PlayOneShot( GlowPickSound,1.0F);
+			if(time2==0)
+				audio.PlayOneShot( GlowPickSound,1.0F);
 			ArmyMan5.SetActive(false);
 			GlowPoint4.SetActive(true);
 			time2=Time.deltaTime+time2;
@@ -433,7 +441,8 @@ public class ArmyPickingScript2 : MonoBehaviour {
 		}
 		else if(other.gameObject.tag=="Majic3")
 		{
-		audio.PlayOneShot( GlowPickSound,1.0F);
+		if(time3==0)
+			audio.PlayOneShot( GlowPickSound,1.0F);
 			ArmyMan6.SetActive(false);
 			GetComponent<CanControlScript>().Breakfunction();
 			time2=0;

@@ -35,6 +35,7 @@ public class ArmyPickingScript3 : MonoBehaviour {
 		// PlayerPrefs survive scene reloads, so every key read in Update is reset here. A stale
 		// "True" would skip straight to driving, the countdown or completion.
 		PlayerPrefs.SetString ("SoundBool", "False");
+		PlayerPrefs.SetString ("NullBoolean", "False");
 		AutoTyping.SetActive (true);
 		TypingBool = true;
 		KeyBool = false;
@@ -270,10 +271,11 @@ time3 = 0;
 				this.transform.Rotate(0,0,25*Time.deltaTime);
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
-			// The sound plays on every frame the jeep is within 10 units, so several shots
-			// overlap.
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint3.transform.position)<=10)
+			// The sound plays the first time the jeep is within 10 units of a mine, once a level,
+			// so shots do not overlap.
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint3.transform.position)<=10 && !bombsoundbool)
 			{ audio.PlayOneShot(BombExplosionSound,2);
+				bombsoundbool = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint3.transform.position)>=70)
 			{ Danger_Bool=false;
@@ -285,10 +287,10 @@ time3 = 0;
 		}
 		
 		
-		// This runs on every frame while the flag is set (0.5 s). Each frame spawns another
-		// explosion and destruction prefab and takes another 100 health, so the total depends on
-		// frame rate.
+		// The flag is cleared at once, so one explosion and destruction prefab spawn and 100
+		// health is taken once.
 		if (ExplosionBool3) {
+			ExplosionBool3 = false;
 			
 			
 			
@@ -325,8 +327,9 @@ time3 = 0;
 				this.transform.Rotate(0,0,25*Time.deltaTime);
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint4.transform.position)<=10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint4.transform.position)<=10 && !bombsoundbool)
 			{ audio.PlayOneShot(BombExplosionSound,2);
+				bombsoundbool = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint4.transform.position)>=70)
 			{ Danger_Bool1=false;
@@ -338,6 +341,7 @@ time3 = 0;
 		
 		
 		if (ExplosionBool4) {
+			ExplosionBool4 = false;
 			
 			
 			
@@ -373,8 +377,9 @@ time3 = 0;
 				this.transform.Rotate(0,0,25*Time.deltaTime);
 				PlayerPrefs.SetString("EnableBomb","False");
 			}
-			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint5.transform.position)<=10)
+			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint5.transform.position)<=10 && !bombsoundbool)
 			{ audio.PlayOneShot(BombExplosionSound,2);
+				bombsoundbool = true;
 			}
 			if(Vector3.Distance(ArmyJeep.transform.position,HitPoint5.transform.position)>=70)
 			{ Danger_Bool2=false;
@@ -386,6 +391,7 @@ time3 = 0;
 		
 		
 		if (ExplosionBool5) {
+			ExplosionBool5 = false;
 			
 			
 			
@@ -753,7 +759,8 @@ time3 = 0;
 		// does nothing.
 		if (other.gameObject.tag == "Majic") 
 		{
-			audio.PlayOneShot(GlowPickSound,1);
+			if (time == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			PlayerPrefs.SetString ("CompleteObjectives", "False");
 			
 			PlayerPrefs.SetInt("Counter",1);
@@ -776,7 +783,8 @@ time3 = 0;
 		
 		else if (other.gameObject.tag == "Majic1") 
 		{
-			audio.PlayOneShot(GlowPickSound,1);
+			if (time1 == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			// Holding "StartButton" at "False" pauses MainTimer while a pickup is in progress.
 			PlayerPrefs.SetString ("StartButton", "False");
 			PlayerPrefs.SetString ("CompleteObjectives", "False");
@@ -802,7 +810,8 @@ time3 = 0;
 		
 		else if (other.gameObject.tag == "Majic2") 
 		{
-			audio.PlayOneShot(GlowPickSound,1);
+			if (time2 == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			PlayerPrefs.SetInt("Counter1",8);
 			
 			PlayerPrefs.SetString ("CompleteObjectives", "False");
@@ -822,7 +831,8 @@ time3 = 0;
 		
 		else if (other.gameObject.tag == "Majic3") 
 		{
-			audio.PlayOneShot(GlowPickSound,1);
+			if (time3 == 0)
+				audio.PlayOneShot(GlowPickSound,1);
 			PlayerPrefs.SetString ("StartButton", "False");
 			PlayerPrefs.SetString ("CompleteObjectives", "True");
 			ArmyMan6.SetActive(false);
@@ -904,6 +914,7 @@ time3 = 0;
 	private bool Danger_Bool1;
 
 	private bool Danger_Bool2;
+	private bool bombsoundbool;
 
 	public Texture Danger_texture;
 

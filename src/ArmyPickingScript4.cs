@@ -90,6 +90,7 @@ public class ArmyPickingScript4 : MonoBehaviour
     private bool Danger_Bool1;
     private bool Danger_Bool2;
     private bool Danger_Bool3;
+    private bool bombsoundbool;
     public Texture Danger_texture;
 
 	/// <summary>
@@ -126,6 +127,7 @@ public class ArmyPickingScript4 : MonoBehaviour
 		House1.SetActive (false);
 		House2.SetActive (false);
 		PlayerPrefs.SetString ("SoundBool","False");
+		PlayerPrefs.SetString ("NullBoolean","False");
 		PlayerPrefs.SetString ("HeliAnimtionOn","False");
 		MainTimer = 0.0f;
 		DestructionAnimationCamera.SetActive (false);
@@ -241,11 +243,12 @@ public class ArmyPickingScript4 : MonoBehaviour
 				transform.Rotate(0.0f, 0.0f, 25.0f *Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
-			// This runs on every frame the jeep stays within 10 units, so a new one-shot starts
-			// each frame.
-			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint3.transform.position) <= 10.0f)
+			// This plays the first time the jeep is within 10 units of a mine, once a level, not
+			// a new one-shot each frame.
+			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint3.transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot (BombExplosionSound,2.0f) ;
+				bombsoundbool = true;
 			}
             // Both checks are true at exactly 70, and the later one wins, so the warning shows at
             // 70. The flag only updates while EnableBomb is "True".
@@ -258,11 +261,11 @@ public class ArmyPickingScript4 : MonoBehaviour
                 Danger_Bool = true;
             }
 		}
-		// This repeats on every frame until DisableExplosionBool3 runs about 0.5 s later. Each
-		// frame subtracts another 100 health and spawns another destruction prefab. At 60 fps that
-		// is about 30 passes, or 3000 health.
+		// The flag is cleared at once, so 100 health is subtracted and one destruction prefab
+		// spawns, once.
 		if(ExplosionBool3 == true)
 		{
+			ExplosionBool3 = false;
 			ExplosionClone=Instantiate (Mine2, HitPoint3.transform.position , Quaternion.identity)as GameObject; 
 		    Camera.main.fieldOfView = 80;
 			Destroy (ExplosionClone, 0.5f);	
@@ -289,9 +292,10 @@ public class ArmyPickingScript4 : MonoBehaviour
 				transform.Rotate(0.0f, 0.0f, 25.0f *Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
-			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint4.transform.position) <= 10.0f)
+			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint4.transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot (BombExplosionSound,2.0f) ;
+				bombsoundbool = true;
 			}
             if (Vector3.Distance(ArmyJeep.transform.position, HitPoint4.transform.position) >= 70.0f)
             {
@@ -304,6 +308,7 @@ public class ArmyPickingScript4 : MonoBehaviour
 		}
 		if(ExplosionBool4 == true)
 		{
+			ExplosionBool4 = false;
 			ExplosionClone=Instantiate (Mine2, HitPoint4.transform.position , Quaternion.identity)as GameObject; 
 		    Camera.main.fieldOfView = 80;
 			Destroy (ExplosionClone, 0.5f);	
@@ -329,9 +334,10 @@ public class ArmyPickingScript4 : MonoBehaviour
 				transform.Rotate(0.0f, 0.0f, 25.0f *Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
-			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint5.transform.position) <= 10.0f)
+			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint5.transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot (BombExplosionSound,2.0f) ;
+				bombsoundbool = true;
 			}
             if (Vector3.Distance(ArmyJeep.transform.position, HitPoint5.transform.position) >= 70.0f)
             {
@@ -344,6 +350,7 @@ public class ArmyPickingScript4 : MonoBehaviour
 		}
 		if(ExplosionBool5 == true)
 		{
+			ExplosionBool5 = false;
 			ExplosionClone=Instantiate (Mine2, HitPoint5.transform.position , Quaternion.identity)as GameObject; 
 		    Camera.main.fieldOfView = 80;
 			Destroy (ExplosionClone, 0.5f);	
@@ -369,9 +376,10 @@ public class ArmyPickingScript4 : MonoBehaviour
 				transform.Rotate(0.0f, 0.0f, 25.0f *Time.deltaTime);
 				PlayerPrefs.SetString ("EnableBomb","False");
 			}
-			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint6.transform.position) <= 10.0f)
+			if( Vector3.Distance( ArmyJeep.transform.position , HitPoint6.transform.position) <= 10.0f && !bombsoundbool)
 			{
 				audio.PlayOneShot (BombExplosionSound,2.0f) ;
+				bombsoundbool = true;
 			}
             if (Vector3.Distance(ArmyJeep.transform.position, HitPoint6.transform.position) >= 70.0f)
             {
@@ -384,6 +392,7 @@ public class ArmyPickingScript4 : MonoBehaviour
 		}
 		if(ExplosionBool6 == true)
 		{
+			ExplosionBool6 = false;
 			ExplosionClone=Instantiate (Mine2, HitPoint6.transform.position , Quaternion.identity)as GameObject; 
 		    Camera.main.fieldOfView = 80;
 			Destroy (ExplosionClone, 0.5f);	
@@ -591,7 +600,8 @@ public class ArmyPickingScript4 : MonoBehaviour
 		if(other.gameObject.tag == "Majic")
 		{
 			PlayerPrefs.SetString ("CompleteObjectives","False");
-			audio.PlayOneShot (GlowPickSound,1.0f) ;
+			if (time == 0)
+				audio.PlayOneShot (GlowPickSound,1.0f) ;
 			PlayerPrefs.SetInt ("Counter", 1);
 			PlayerPrefs.SetInt ("Counter1", 1);
 			House1.SetActive(true);
@@ -604,7 +614,8 @@ public class ArmyPickingScript4 : MonoBehaviour
 		}
 		else if(other.gameObject.tag == "Majic1")
 		{
-			audio.PlayOneShot (GlowPickSound,1.0f) ;
+			if (time1 == 0)
+				audio.PlayOneShot (GlowPickSound,1.0f) ;
 			House1.SetActive(true);
 			PlayerPrefs.SetInt ("Counter1", 7);
 			PlayerPrefs.SetString ("StartButton","False");
@@ -619,7 +630,8 @@ public class ArmyPickingScript4 : MonoBehaviour
 		}
 		else if(other.gameObject.tag == "Majic2")
 		{
-			audio.PlayOneShot (GlowPickSound,1.0f) ;
+			if (time2 == 0)
+				audio.PlayOneShot (GlowPickSound,1.0f) ;
 			PlayerPrefs.SetString ("StartButton","False");
 			PlayerPrefs.SetString ("CompleteObjectives","False");
 			ArmyMan5.SetActive(false);

@@ -63,6 +63,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 	private bool Danger_Bool;
 	private bool Danger_Bool1;
 	private bool Danger_Bool2;
+	private bool bombsoundbool;
 	public Texture Danger_texture;
 	// Use this for initialization
 	void Start () {
@@ -83,6 +84,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		// PlayerPrefs values persist between runs, so every flag this level reads is reset here
 		// before the first Update.
 		PlayerPrefs.SetString("SoundBool","False");
+		PlayerPrefs.SetString("NullBoolean","False");
 		PlayerPrefs.SetString ("HeliAnimtionOn", "False");
 		CameraShakeScript.enabled = false;
 		PlayerPrefs.SetString ("Level4Cleared", "False");
@@ -164,10 +166,11 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				
 			}
 
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint.transform.position) <= 10.0f) {
-				// Plays every frame while within 10 units, so many overlapping one-shots can stack
-				// before the hit at 5 units.
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint.transform.position) <= 10.0f && !bombsoundbool) {
+				// Plays the first time the jeep is within 10 units of a mine, once a level, so
+				// one-shots do not stack before the hit at 5 units.
 				audio.PlayOneShot (BombExplosionSound, 2.0f);
+				bombsoundbool = true;
 			}
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint.transform.position) >= 70.0f) {
 				Danger_Bool=false;
@@ -178,9 +181,10 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				Danger_Bool=true;
 			}
 		}
-		// Repeats every frame for about one second until DisableExplosionBool runs. Each frame
-		// spawns another explosion and wreck, takes 100 more health and schedules another Invoke.
+		// The flag is cleared at once, so one explosion and wreck spawn and 100 health is taken
+		// once; DisableExplosionBool ends the camera shake a second later.
 		if (ExplosionBool) {
+			ExplosionBool = false;
 			ExplosionClone = Instantiate (Mine1, HitPoint.transform.position, Quaternion.identity) as GameObject;
 			Camera.main.fieldOfView=80;
 			Destroy (ExplosionClone, 1.0f);
@@ -207,8 +211,9 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				PlayerPrefs.SetString ("EnableBomb", "False");
 				
 			}
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint1.transform.position) <= 10.0f) {
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint1.transform.position) <= 10.0f && !bombsoundbool) {
 				audio.PlayOneShot (BombExplosionSound, 2.0f);
+				bombsoundbool = true;
 			}
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint1.transform.position) >= 70.0f) {
 				Danger_Bool1=false;
@@ -218,6 +223,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			}
 		}
 		if (ExplosionBool1) {
+			ExplosionBool1 = false;
 			ExplosionClone = Instantiate (Mine1, HitPoint1.transform.position, Quaternion.identity) as GameObject;
 			Camera.main.fieldOfView=80;
 			Destroy (ExplosionClone, 1.0f);
@@ -243,8 +249,9 @@ public class ArmyPickingScript5 : MonoBehaviour {
 				PlayerPrefs.SetString ("EnableBomb", "False");
 				
 			}
-			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint2.transform.position) <= 10.0f) {
+			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint2.transform.position) <= 10.0f && !bombsoundbool) {
 				audio.PlayOneShot (BombExplosionSound, 2.0f);
+				bombsoundbool = true;
 			}
 			if (Vector3.Distance (ArmyJeep.transform.position, HitPoint2.transform.position) >= 70.0f) {
 				Danger_Bool2=false;
@@ -254,6 +261,7 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			}
 		}
 		if (ExplosionBool2) {
+			ExplosionBool2 = false;
 			ExplosionClone = Instantiate (Mine1, HitPoint2.transform.position, Quaternion.identity) as GameObject;
 			Camera.main.fieldOfView=80;
 			Destroy (ExplosionClone, 1.0f);
@@ -365,7 +373,8 @@ public class ArmyPickingScript5 : MonoBehaviour {
 		if (other.gameObject.tag == "Majic") {
 			PlayerPrefs.SetInt("Counter",1);
 			PlayerPrefs.SetInt ("Counter1", 1);
-			audio.PlayOneShot(GlowPickSound,1.0f);
+			if (time == 0)
+				audio.PlayOneShot(GlowPickSound,1.0f);
 			GlowPoint2.SetActive(true);
 			Camera.main.fieldOfView=80;
 			GetComponent<CanControlScript>().Breakfunction();
@@ -377,7 +386,8 @@ public class ArmyPickingScript5 : MonoBehaviour {
 			// Clears the first pickup timer so the soldier walk cannot restart after the second
 			// point is reached.
 			time=0.0f;
-			audio.PlayOneShot(GlowPickSound,1.0f);
+			if (time1 == 0)
+				audio.PlayOneShot(GlowPickSound,1.0f);
 			PlayerPrefs.SetInt ("Counter", 2);
 			Camera.main.fieldOfView=80;
 			time1=Time.deltaTime+time1;

@@ -84,6 +84,8 @@ public class ArmyPickingScript345Tests : SceneTest
 			Hold("Majic" + i, 5.1f);
 			Assert.False(O("GlowPoint" + (i + 1)).activeInHierarchy);
 		}
+		// each glow point's pick-up sound plays once, as the stay begins
+		Assert.Equal(glowPoints, Host.Sounds.FindAll(c => c == "GlowPickSound").Count);
 		Host.Play(3.1f);
 		Assert.Equal("True", PlayerPrefs.GetString("LevelComplete"));
 		if (clearedKey != null) Assert.Equal("True", PlayerPrefs.GetString(clearedKey));
@@ -98,6 +100,10 @@ public class ArmyPickingScript345Tests : SceneTest
 	{
 		Build(type);
 		StartEngine(true);
+		// within 10 units the blast sound plays, once
+		O(mine).transform.position = new Vector3(0, 0, 8);
+		Host.Play(0.5f);
+		Assert.Single(Host.Sounds, "BombExplosionSound");
 		O(mine).transform.position = new Vector3(0, 0, 4.5f);
 		Host.Frame();
 		Assert.Equal(100f, car.FL.brakeTorque);
@@ -107,12 +113,15 @@ public class ArmyPickingScript345Tests : SceneTest
 		Host.Play(0.2f);
 		Assert.NotNull(GameObject.Find(blast + "(Clone)"));
 		Assert.False(O("ArmyJeepGameObject").activeInHierarchy);
-		Assert.True(PlayerPrefs.GetInt("PlayerHealth") <= 0);
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerHealth"));
 		Assert.Equal(80f, Camera.main.fieldOfView);
 		if (type == typeof(ArmyPickingScript5)) Assert.NotEqual(Vector3.zero, O("MainCamera").transform.position);
 		Assert.False(Shows("GameOverText"));
 		Host.Play(3.1f);
 		Assert.True(Shows("GameOverText"));
+		// the blast took 100 health once, and the sound did not play again
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerHealth"));
+		Assert.Single(Host.Sounds, "BombExplosionSound");
 	}
 
 	[Theory]

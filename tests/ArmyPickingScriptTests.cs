@@ -97,6 +97,8 @@ public class ArmyPickingScriptTests : SceneTest
 			Assert.True(G("ArmyMan2").activeInHierarchy);
 			Assert.True(car.Buttons.activeInHierarchy);
 		}
+		// each glow point's pick-up sound plays once, as the stay begins
+		Assert.Equal(holds.Length, Host.Sounds.FindAll(c => c == "GlowPickSound").Count);
 		Assert.Equal("False", PlayerPrefs.GetString("LevelComplete"));
 		Run(5);
 		Assert.Equal("True", PlayerPrefs.GetString("LevelComplete"));
@@ -116,6 +118,11 @@ public class ArmyPickingScriptTests : SceneTest
 		Build(script);
 		Start(true);
 		Assert.Equal(0f, car.FL.brakeTorque);
+		// within 10 units the blast sound plays, once
+		jeep.transform.position = G(mine).transform.position + new Vector3(8, 0, 0);
+		Run(0.5f);
+		Assert.Single(Host.Sounds, "BombExplosionSound");
+		Assert.Equal(0f, car.FL.brakeTorque);
 		jeep.transform.position = G(mine).transform.position + new Vector3(4, 0, 0);
 		Run(Step);
 		Assert.Equal(100f, car.FL.brakeTorque);
@@ -124,10 +131,13 @@ public class ArmyPickingScriptTests : SceneTest
 		Assert.Equal(100, PlayerPrefs.GetInt("PlayerHealth"));
 		Run(0.5f);
 		Assert.False(G("ArmyJeepGameObject").activeInHierarchy);
-		Assert.True(PlayerPrefs.GetInt("PlayerHealth") <= 0);
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerHealth"));
 		Assert.True(Vector3.Distance(Vector3.zero, cam.transform.localPosition) > 0.01f);
 		Assert.DoesNotContain(Host.Drawn, d => d.what == "GameOverText");
 		Run(3);
 		Assert.Contains(Host.Drawn, d => d.what == "GameOverText");
+		// the blast took 100 health once, and the sound did not play again
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerHealth"));
+		Assert.Single(Host.Sounds, "BombExplosionSound");
 	}
 }
