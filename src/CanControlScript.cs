@@ -278,7 +278,7 @@ public class CanControlScript : MonoBehaviour {
         
         
         // GetKeyDown fires only on the frame the key is pressed, so the up arrow applies torque
-        // for that one frame.
+        // for that one frame; it lets go of the brake, as the accelerate button does.
         if (Input.GetKeyDown(KeyCode.UpArrow) && CurrentSpeed <= TopSpeed)
         {
             Debug.Log("Speeding");
@@ -286,6 +286,10 @@ public class CanControlScript : MonoBehaviour {
             FR.motorTorque = 1000 * Time.deltaTime;
             RL.motorTorque = 1000 * Time.deltaTime;
             RR.motorTorque = 1000 * Time.deltaTime;
+            FL.brakeTorque = 0;
+            FR.brakeTorque = 0;
+            RL.brakeTorque = 0;
+            RR.brakeTorque = 0;
 
         }
         if (Input.GetKey(KeyCode.DownArrow))
@@ -442,11 +446,11 @@ public class CanControlScript : MonoBehaviour {
        
         FR_Transform.Rotate(0, 0, (FR.rpm / 60) * 360 * Time.deltaTime);
         FL_Transform.Rotate(0, 0, (FL.rpm / 60) * 360 * Time.deltaTime);
-        RL_Transform.Rotate((RR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
-        RR_Transform.Rotate((RL.rpm / 60) * 360 * Time.deltaTime, 0, 0);
+        RL_Transform.Rotate((RL.rpm / 60) * 360 * Time.deltaTime, 0, 0);
+        RR_Transform.Rotate((RR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
         
         FR_Transform.localEulerAngles = new Vector3(0, steerAngle, FR_Transform.localEulerAngles.z);
-        FL_Transform.localEulerAngles = new Vector3(0, steerAngle, FR_Transform.localEulerAngles.z);
+        FL_Transform.localEulerAngles = new Vector3(0, steerAngle, FL_Transform.localEulerAngles.z);
 
         
 

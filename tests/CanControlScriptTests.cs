@@ -41,7 +41,15 @@ public class CanControlScriptTests : SceneTest
 		car.FL.rpm = rpm;
 		if (how == "mouse") Host.Mouse(0, true, At(button));
 		if (how == "touch") Host.Touches(new Touch(0, At(button), TouchPhase.Stationary));
-		if (how == "key") Host.Key(KeyCode.UpArrow, true);
+		if (how == "key")
+		{
+			// braked by the space bar first: the up arrow lets go of the brake
+			Host.Key(KeyCode.Space, true);
+			Host.Frame(Step);
+			Assert.Equal(100f, car.FL.brakeTorque);
+			Host.Key(KeyCode.Space, false);
+			Host.Key(KeyCode.UpArrow, true);
+		}
 		Host.Frame(Step);
 		Assert.Equal(motor, car.FL.motorTorque, 3);
 		Assert.Equal(motor, car.RR.motorTorque, 3);
