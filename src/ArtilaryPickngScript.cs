@@ -217,6 +217,10 @@ public class ArtilaryPickngScript : MonoBehaviour {
 			Invoke("SlidingGateClose",1);
 			timeToStay=0;
 		}
+		else if(other.gameObject.tag == "TargetPoint")
+		{
+			timeToStay=0;
+		}
         else if (other.gameObject.tag == "BaseActivator")
         {
             Base.SetActive(true);

@@ -29,4 +29,13 @@ public class ArtillaryConctrScript : MonoBehaviour {
 			}
 		}
 	}
+
+	// Leaving the trigger starts the three seconds over.
+	void OnTriggerExit(Collider other)
+	{
+		if(other.gameObject.tag == "ArtlryConctr")
+		{
+			timeToStay=0;
+		}
+	}
 }

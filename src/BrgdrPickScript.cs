@@ -249,6 +249,10 @@ public class BrgdrPickScript : MonoBehaviour {
 			Invoke("SlidingGateClose",1);
 			timeToStay=0;
 		}
+		else if(other.gameObject.tag == "TargetPoint")
+		{
+			timeToStay=0;
+		}
         else if (other.gameObject.tag == "BaseActivator")
         {
             Base.SetActive(true);
@@ -310,9 +314,10 @@ public class BrgdrPickScript : MonoBehaviour {
 	void TurnOnGravity()
 	{
         ArmyJeepDestroyClone.rigidbody.useGravity=true;
-		// Relies on the Explosives object still being found after the destroy scheduled in
-		// Explosion.
-		GameObject.FindWithTag("Explosives").SetActive(false);
+		// Explosion destroyed the Explosives object 1.5 s earlier, so it may no longer be found.
+		GameObject explosives = GameObject.FindWithTag("Explosives");
+		if(explosives != null)
+			explosives.SetActive(false);
 	}
 
 	void LevelCompleted()

@@ -164,8 +164,7 @@ public class CaptnAssigndScript : MonoBehaviour {
 			timeToStay += Time.deltaTime;
 		
 			// timeToStay only accumulates while the jeep stays inside a TargetPoint trigger.
-			// Leaving the sliding gate trigger resets it, but leaving a target does not, so time
-			// spent at an earlier target carries over.
+			// Leaving a target or the sliding gate trigger resets it, so no time carries over.
 			if(timeToStay>=3f)
 			{
 
@@ -384,6 +383,11 @@ public class CaptnAssigndScript : MonoBehaviour {
 			timeToStay=0f;
 		}
 
+		else if(other.gameObject.tag == "TargetPoint")
+		{
+			timeToStay=0f;
+		}
+
 		else if(other.gameObject.tag == "BaseActivator")
 		{
 			Base.SetActive(true);
@@ -470,7 +474,9 @@ public class CaptnAssigndScript : MonoBehaviour {
 	{
 		//gavity will be on for the destroyed army jeep
 		ArmyJeepDestroyClone.rigidbody.useGravity = true;
-		GameObject.FindWithTag("Explosives").SetActive(false);
+		GameObject explosives = GameObject.FindWithTag("Explosives");
+		if(explosives != null)
+			explosives.SetActive(false);
 		
 	}
 	

@@ -213,6 +213,9 @@ public class DeliveringAmmoScript : MonoBehaviour {
 			Invoke ("SlidingGateClose", 1); 
 			timeToStay = 0;                      // Stops Timer, if Jeep exists from designated zone.
 		}
+		else if(other.gameObject.tag == "TargetPoint"){
+			timeToStay = 0;                      // Resets the timer when the jeep leaves a drop zone.
+		}
         else if (other.gameObject.tag == "BaseActivator") {
             Base.SetActive(true);
         }
@@ -257,7 +260,9 @@ public class DeliveringAmmoScript : MonoBehaviour {
     void TurnOnGravity()                //Activates Gravity for Clone of ArmyJeep
     {
         ArmyJeepDestroyClone.rigidbody.useGravity = true;
-        GameObject.FindWithTag("Explosives").SetActive(false);
+        GameObject explosives = GameObject.FindWithTag("Explosives");
+        if(explosives != null)
+            explosives.SetActive(false);
     }
 
 	void LevelCompleted(){ 

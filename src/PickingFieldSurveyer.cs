@@ -98,8 +98,8 @@ public class PickingFieldSurveyer : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Reaching a target means staying inside its trigger for 3 seconds in total; timeToStay is
-	/// reset once the target is handled and when the jeep leaves the gate trigger.
+	/// Reaching a target means staying inside its trigger for 3 seconds; timeToStay is reset once
+	/// the target is handled and when the jeep leaves the target or the gate trigger.
 	/// </summary>
 	void OnTriggerStay ( Collider other )
 	{
@@ -252,6 +252,11 @@ public class PickingFieldSurveyer : MonoBehaviour
 			timeToStay = 0.0f ;
 		}
 		
+		else if( other.gameObject.tag == "TargetPoint" )
+		{
+			timeToStay = 0.0f ;
+		}
+		
 		else if( other.gameObject.tag == "BaseActivator" )
 		{
 			Base.SetActive ( true ) ;
@@ -313,7 +318,9 @@ public class PickingFieldSurveyer : MonoBehaviour
 	void TurnOnGravity ( )
 	{
 		ArmyJeepDestroyClone.rigidbody.useGravity = true ;
-		GameObject.FindWithTag ( "Explosives" ).SetActive ( false ) ;
+		GameObject explosives = GameObject.FindWithTag ( "Explosives" ) ;
+		if( explosives != null )
+			explosives.SetActive ( false ) ;
 	}
 
 	/// <summary>

@@ -249,6 +249,11 @@ public class PickingObjective1Script : MonoBehaviour
 			timeToStay = 0.0f ;
 		}
 		
+		else if( other.gameObject.tag == "TargetPoint" )
+		{
+			timeToStay = 0.0f ;
+		}
+		
 		else if( other.gameObject.tag == "BaseActivator" )
 		{
 			Base.SetActive ( true ) ;
@@ -306,12 +311,14 @@ public class PickingObjective1Script : MonoBehaviour
 	void TurnOnGravity ( )
 	{
 		ArmyJeepDestroyClone.rigidbody.useGravity = true ;
-		GameObject.FindWithTag ( "Explosives" ).SetActive ( false ) ;
+		GameObject explosives = GameObject.FindWithTag ( "Explosives" ) ;
+		if( explosives != null )
+			explosives.SetActive ( false ) ;
 	}
 
 	/// <summary>
-	/// Worked example: 100 fuel left and 50 health gives StarsWin = 0.5 + 0.25 + 1 = 1.75. The
-	/// saved star total is wrapped modulo 5, so 4 + 1.75 is stored as 0.75.
+	/// Worked example: 100 fuel left and 50 health gives StarsWin = 0.5 + 0.25 + 1 = 1.75, added to
+	/// the saved star total.
 	/// </summary>
 	void LevelCompleted ( )
 	{
@@ -319,7 +326,7 @@ public class PickingObjective1Script : MonoBehaviour
 		Debug.Log ( PlayerPrefs.GetFloat ( "Money" ) ) ;
 		StarsWin = SavedTime * 0.005f + ArmyJeepHealth * 0.005f + 1f ;
 		
-		PlayerPrefs.SetFloat ( "Stars" , ( PlayerPrefs.GetFloat ( "Stars" ) + StarsWin ) % 5f ) ;
+		PlayerPrefs.SetFloat ( "Stars" , PlayerPrefs.GetFloat ( "Stars" ) + StarsWin ) ;
 		// Money gains 1000 plus 100 per star, with StarsWin taken modulo 5 first because % binds
 		// tighter than *. For 1.75 stars that is 1000 + 175 = 1175.
 		PlayerPrefs.SetFloat ( "Money" , PlayerPrefs.GetFloat ( "Money" ) + 1000f + StarsWin % 5f * 100f ) ;

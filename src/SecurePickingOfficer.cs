@@ -329,6 +329,10 @@ public class SecurePickingOfficer : MonoBehaviour
 			timeToStay = 0f;
 			
 		}
+		else if (other.gameObject.tag == "TargetPoint")
+		{
+			timeToStay = 0f;
+		}
 		else if (other.gameObject.tag == "BaseActivator")
 		{
 			
@@ -393,7 +397,9 @@ public class SecurePickingOfficer : MonoBehaviour
     void TurnOnGravity()
     {
 		ArmyJeepDestroyClone.rigidbody.useGravity = true;
-		GameObject.FindWithTag("Explosives").SetActive(false);
+		GameObject explosives = GameObject.FindWithTag("Explosives");
+		if(explosives != null)
+			explosives.SetActive(false);
     }
 
 	void LevelCompleted()

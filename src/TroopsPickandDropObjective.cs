@@ -81,7 +81,7 @@ public class TroopsPickandDropObjective : MonoBehaviour {
 		if(other.gameObject.tag=="TargetPoint"){
 			timeToStay+=Time.deltaTime;
 			// The jeep must spend 3 seconds in a target trigger. The count resets after each
-			// 3-second check and when leaving the gate trigger.
+			// 3-second check and when leaving the target or the gate trigger.
 			if(timeToStay>=3f){
 				PlayerPrefs.SetString("StartButton","False");
 				
@@ -218,6 +218,9 @@ public class TroopsPickandDropObjective : MonoBehaviour {
 			Invoke("SlidingGateClose",1f);
 			timeToStay=0f;
 		}
+		else if(other.gameObject.tag=="TargetPoint"){
+			timeToStay=0f;
+		}
 		else if(other.gameObject.tag=="BaseActivator"){
 			Base.SetActive(true);
 		}
@@ -264,7 +267,9 @@ public class TroopsPickandDropObjective : MonoBehaviour {
 	}
 	void TurnOnGravity(){
 		ArmyJeepDestroyClone.rigidbody.useGravity=true;
-		GameObject.FindWithTag("Explosives").SetActive(false);
+		GameObject explosives = GameObject.FindWithTag("Explosives");
+		if(explosives != null)
+			explosives.SetActive(false);
 	}
 	
 	void LevelCompleted(){

@@ -156,9 +156,8 @@ public class VehicleControlScript : MonoBehaviour {
 		myAudio.Stop();
 	}
 	void Awake(){
-		// The HUD star count is read once here, one above the stored value. Purchases in OnGUI
-		// change only the stored value, not this field.
-		Stars = PlayerPrefs.GetFloat("Stars")+1;
+		// The HUD star count is read here, and again after each purchase in OnGUI.
+		Stars = PlayerPrefs.GetFloat("Stars");
 		Buttons.SetActive(true);
 
 		steeringWheelTexture = Resources.Load("sterring",typeof(Texture)) as Texture;
@@ -275,12 +274,17 @@ public class VehicleControlScript : MonoBehaviour {
                      steerAngle = (Input.GetAxis("Horizontal"));
                      steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 700;
                  }
+                 // The up arrow lets go of the brake, as the accelerate button does.
                  if (Input.GetKeyDown(KeyCode.UpArrow) && CurrentSpeed <= TopSpeed){
 					Debug.Log("Accelerating");
 					FL.motorTorque = 800 * Time.deltaTime;
 					FR.motorTorque = 800 * Time.deltaTime;
 					RL.motorTorque = 800 * Time.deltaTime;
 					RR.motorTorque = 800 * Time.deltaTime;
+					FL.brakeTorque = 0;
+					FR.brakeTorque = 0;
+					RL.brakeTorque = 0;
+					RR.brakeTorque = 0;
                  }
                  if (Input.GetKeyUp(KeyCode.UpArrow)){
 					FL.brakeTorque = 10;
@@ -518,10 +522,10 @@ public class VehicleControlScript : MonoBehaviour {
                  RR_Transform.Rotate((RR.rpm / 60f) * 360f * Time.deltaTime, 0.0f, 0f);
                 
              
-                 // Fuel drains in proportion to front-right wheel rpm. For example, rpm 300 at
-                 // 0.02 s with TopSpeed 70 removes 6 / 140 ≈ 0.043 per frame. Starting from 500,
-                 // the drain has no lower bound.
-                 Feul = Feul - (((FR.rpm*Time.deltaTime)/(2*TopSpeed)));
+                 // Fuel drains in proportion to front-right wheel rpm, forwards or in reverse. For
+                 // example, rpm 300 at 0.02 s with TopSpeed 70 removes 6 / 140 ≈ 0.043 per frame.
+                 // Starting from 500, the drain has no lower bound.
+                 Feul = Feul - (((Mathf.Abs(FR.rpm)*Time.deltaTime)/(2*TopSpeed)));
              
            		// Overwrites yaw with the steer angle but keeps z, so the wheel spin set above is
            		// not lost.
@@ -677,6 +681,7 @@ public class VehicleControlScript : MonoBehaviour {
 							PlayerPrefs.SetFloat("ArmyJeepHealth", PlayerPrefs.GetFloat("ArmyJeepHealth") + 50);
 							SendMessage("RefillHealth", 50f);
 							PlayerPrefs.SetFloat("Stars", PlayerPrefs.GetFloat("Stars") - 1f);
+							Stars = PlayerPrefs.GetFloat("Stars");
 						}
 					}
 				}
@@ -694,6 +699,7 @@ public class VehicleControlScript : MonoBehaviour {
 							// Adds 100 fuel per star, with no upper cap.
 							Feul=Feul+100;
 							PlayerPrefs.SetFloat("Stars", PlayerPrefs.GetFloat("Stars") - 1f);
+							Stars = PlayerPrefs.GetFloat("Stars");
 						}
 					}
 				}
@@ -709,13 +715,13 @@ public class VehicleControlScript : MonoBehaviour {
 							PlayerPrefs.SetFloat("RemTime", PlayerPrefs.GetFloat("RemTime") + 50);
 							SendMessage("RefillTime", 50f);
 							PlayerPrefs.SetFloat("Stars", PlayerPrefs.GetFloat("Stars") - 1f);
+							Stars = PlayerPrefs.GetFloat("Stars");
 						}
 					}
 				}
 				
 				GUI.Label(new Rect(Screen.width*0.6f ,Screen.height*0.033f,Screen.width*0.08f,Screen.height*0.08f),Mathf.FloorToInt(Stars).ToString(), skin.customStyles[21]);	
-				// Up to five star icons are drawn, one for each whole star in the count loaded at
-				// Awake.
+				// Up to five star icons are drawn, one for each whole star in the stored count.
 				if (Stars>=1)
 					GUI.DrawTexture(new Rect(Screen.width*0.463f ,Screen.height*0.0215f,Screen.width*0.025f,Screen.height*0.07f),Star);
 				if (Stars>=2)
@@ -801,8 +807,9 @@ public class VehicleControlScript : MonoBehaviour {
 			Buttons1.SetActive(false);
 			Buttons.SetActive(false);
 	
-			PlayerPrefs.GetString ("StartButton", "False");
-			// Game over silences all audio through the listener volume. Retry sets it back to 1.
+			PlayerPrefs.SetString ("StartButton", "False");
+			// Game over silences all audio through the listener volume. Retry and Menu set it back
+			// to 1.
 			AudioListener.volume=0;
 	
 			if(GUI.Button(new Rect(Screen.width*0.345f, Screen.height*0.35f , Screen.width*0.36f,Screen.height*0.11f),string.Empty,skin.customStyles[10])){
@@ -819,6 +826,7 @@ public class VehicleControlScript : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width*0.26f, Screen.height*0.6f , Screen.width*0.36f,Screen.height*0.11f),string.Empty,skin.customStyles[9])){
 					Time.timeScale= 1;
 					PlayerPrefs.SetString ("GameOver", "False");
+					AudioListener.volume=1;
 					audio.mute = false;
 					audio.PlayOneShot(click);
  					Application.LoadLevel(1);
@@ -844,7 +852,8 @@ public class VehicleControlScript : MonoBehaviour {
 				GUI.DrawTexture(new Rect(Screen.width*0.16f,Screen.height*0.1f , Screen.width*0.65f,Screen.height*0.8f),LCBG);
 				GUI.DrawTexture(new Rect(Screen.width*0.65f,Screen.height*0.15f , Screen.width*0.14f,Screen.height*0.05f),LevelClearText);
 			}
-			// Build index 10 gets no "next level" load. Its button only shows the loading screen.
+			// Build index 10 is the last level: its next button shows the loading screen and goes
+			// back to the menu, scene 1.
 			if(Application.loadedLevel!=10 && !Loading_Bool){
 				if (GUI.Button (new Rect (Screen.width * 0.345f, Screen.height * 0.32f, Screen.width * 0.36f, Screen.height * 0.11f), string.Empty, skin.customStyles[11])) {
 					Loading_Bool = true;
@@ -859,6 +868,11 @@ public class VehicleControlScript : MonoBehaviour {
 			else if(Application.loadedLevel==10){
 				if (GUI.Button (new Rect (Screen.width * 0.345f, Screen.height * 0.32f, Screen.width * 0.36f, Screen.height * 0.11f), string.Empty, skin.customStyles[11])) {
 					Loading_Bool = true;
+					Time.timeScale = 1;
+					PlayerPrefs.SetString ("LevelCompleted", "False");
+					audio.mute = false;
+					audio.PlayOneShot(click);
+					Application.LoadLevel(1);
 				}
 			}
 			// Once Loading_Bool is set, the menu buttons are no longer drawn, so a second click

@@ -71,7 +71,7 @@ public class MissionScriptsTests : SceneTest
 
 	void AssertCompleted(float seconds, string key, float stars)
 	{
-		Assert.Equal("False", PlayerPrefs.GetString("LevelCompleted", "False"));
+		Assert.NotEqual("True", PlayerPrefs.GetString("LevelCompleted"));
 		Host.Play(seconds, Step);
 		Assert.Equal("True", PlayerPrefs.GetString("LevelCompleted"));
 		if (key != null) Assert.Equal("True", PlayerPrefs.GetString(key));
@@ -86,6 +86,8 @@ public class MissionScriptsTests : SceneTest
 	public void PickUpAtTargetZeroDropsAtOneToFiveThenCompletes(Type type, string walker, string key)
 	{
 		Build(type, controls: true);
+		// PickingObjective1Script starts from 4 stars, so the total goes past 5
+		if (key == null) PlayerPrefs.SetFloat("Stars", 4);
 		GameObject[] points = Get<GameObject[]>("TargetDropPoint");
 		Get<Transform>("OfficerPickEndPoint").position = new Vector3(100, 0, 0);
 		Host.Frame(Step);
@@ -109,8 +111,8 @@ public class MissionScriptsTests : SceneTest
 			Stay(points[i], 3.1f);
 			Assert.False(points[i].activeInHierarchy);
 		}
-		// 97 s of fuel saved and 100 health: 2 + 0.485 + 0.5 + 1 stars.
-		AssertCompleted(2.1f, key, 3.985f);
+		// 97 s of fuel saved and 100 health: 2 (or 4) + 0.485 + 0.5 + 1 stars.
+		AssertCompleted(2.1f, key, key == null ? 5.985f : 3.985f);
 		if (key == null) Assert.InRange(PlayerPrefs.GetFloat("Money"), 1197f, 1200f);
 	}
 
@@ -155,6 +157,7 @@ public class MissionScriptsTests : SceneTest
 	}
 
 	[Theory]
+	[InlineData(typeof(BrgdrPickScript), "Explosives")]
 	[InlineData(typeof(CaptnAssigndScript), "DownTheRiver")]
 	[InlineData(typeof(DeliveringAmmoScript), "crate")]
 	[InlineData(typeof(PickingFieldSurveyer), "fuel")]
@@ -180,7 +183,10 @@ public class MissionScriptsTests : SceneTest
 		Assert.NotEqual("True", PlayerPrefs.GetString("GameOver"));
 		Host.Play(5f, Step);
 		Assert.Equal("True", PlayerPrefs.GetString("GameOver"));
-		if (how == "Explosives") Assert.False(Get<GameObject>("ArmyJeepMeshRend").activeInHierarchy);
+		if (how != "Explosives") return;
+		Assert.False(Get<GameObject>("ArmyJeepMeshRend").activeInHierarchy);
+		// 5.5 s after the trigger the wreck's gravity comes on, the explosives long destroyed
+		Assert.Equal("", Errors(() => Host.Play(1f, Step)));
 	}
 
 	/// <summary>VehicleControlScript's health and time refills (a star each) reach the mission script, which owns both: a second later they still stand.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -68,6 +69,16 @@ public abstract class SceneTest
 		foreach (string b in new[] { "Acc", "Reverse", "Brake", "Pause" })
 			Add(new GameObject(b), typeof(GUITexture)).transform.parent = car.Buttons.transform;
 		return Fill(car);
+	}
+
+	/// <summary>Runs the frames and gives what the scripts' exceptions wrote to standard error meanwhile.</summary>
+	public static string Errors(Action play)
+	{
+		TextWriter before = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		try { play(); } finally { Console.SetError(before); }
+		return errors.ToString();
 	}
 
 	public static Component Add(GameObject go, Type type)

@@ -86,10 +86,13 @@ public class VehicleControlScriptTests : SceneTest
 		Host.Frame();
 		Assert.True(Drew("18")); // 6 * 0.5 * 100 * 60 / 1000
 		Assert.True(Drew("42"));
-		Assert.True(Drew("3")); // read at Awake, one above the stored count
-		Assert.Equal(3, Host.Drawn.FindAll(d => d.what == "Star").Count);
+		Assert.True(Drew("2")); // the stored count
+		Assert.Equal(2, Host.Drawn.FindAll(d => d.what == "Star").Count);
 		Assert.Equal(220f, Bar(false), 3); // 0.55 * 600 * 80 / 120
 		Assert.Equal(210f, Bar(true), 3); // 0.7 * 600 * 500 / 1000
+		v.FR.rpm = -1400; // reversing burns fuel too: 1400 * 1 s / (2 * 70)
+		Host.Play(1);
+		Assert.Equal(205.8f, Bar(true), 3); // 0.7 * 600 * 490 / 1000
 	}
 
 	[Fact]
@@ -107,6 +110,10 @@ public class VehicleControlScriptTests : SceneTest
 		Wheels(v, 800f / 60, null);
 		Key(KeyCode.DownArrow, true);
 		Wheels(v, null, 100);
+		Key(KeyCode.DownArrow, false);
+		Key(KeyCode.UpArrow, false);
+		Key(KeyCode.UpArrow, true);
+		Wheels(v, 800f / 60, 0); // the up arrow lets go of the brake
 		Host.Axis("Horizontal", -1);
 		Key(KeyCode.LeftArrow, true);
 		Assert.Equal(-700f / 60, v.FL.steerAngle, 3);
@@ -170,11 +177,12 @@ public class VehicleControlScriptTests : SceneTest
 	[InlineData("LevelCompleted", "LEVELS.@", 225, 5, 1)] // Next
 	[InlineData("LevelCompleted", "LEVELS.@", 333, 4, 2)] // Restart
 	[InlineData("LevelCompleted", "LEVELS.@", 441, 1, 1)] // Menu
-	public void MenusStopTimeAndTheirButtonsResumeRestartLeaveOrGoOn(string open, string title, float y, int level, int builds)
+	[InlineData("LevelCompleted", "LEVELS.@", 225, 1, 1, 10)] // Next, after the last level: the menu
+	public void MenusStopTimeAndTheirButtonsResumeRestartLeaveOrGoOn(string open, string title, float y, int level, int builds, int from = 4)
 	{
 		int built = 0;
-		Host.levels[4] = () => { built++; Jeep(); };
-		Application.LoadLevel(4);
+		Host.levels[from] = () => { built++; Jeep(); };
+		Application.LoadLevel(from);
 		Host.Frame();
 		bool pause = title == "PAUSE,,@";
 		if (open == "Escape") Host.Key(KeyCode.Escape, true);
@@ -203,8 +211,9 @@ public class VehicleControlScriptTests : SceneTest
 		Host.Frame();
 		Host.Frame();
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, AudioListener.volume);
 		Assert.Equal(level, Application.loadedLevel);
 		Assert.Equal(builds, built);
-		Assert.Equal(level == 4, Drew("health-bar"));
+		Assert.Equal(level == from, Drew("health-bar"));
 	}
 }
