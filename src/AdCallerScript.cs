@@ -287,13 +287,16 @@ public class AdCallerScript : MonoBehaviour {
 			break;
 			
 		// Codes 6 and 7 serve only rewarded video, from Chartboost and Heyzap in opposite orders.
+		// Each network caches or fetches again right after showing, as the interstitial helpers do.
 		case 6:
 			Debug.Log("Show chartboost reward video");
 			if(Chartboost.hasRewardedVideo(CBLocation.Default)){
 				Chartboost.showRewardedVideo(CBLocation.Default);
+				Chartboost.cacheRewardedVideo(CBLocation.Default);
 			}
 			else if(HZIncentivizedAd.isAvailable("default")){
 				HZIncentivizedAd.show("default");
+				HZIncentivizedAd.fetch("default");
 			}
 			else{
 				GoogleAnalyticsV3.instance.LogEvent("Ad Package","Chartboost Reward","Heyzap Missed",1L);
@@ -303,9 +306,11 @@ public class AdCallerScript : MonoBehaviour {
 		case 7:
 			if(HZIncentivizedAd.isAvailable("default")){
 				HZIncentivizedAd.show("default");
+				HZIncentivizedAd.fetch("default");
 			}
 			else if(Chartboost.hasRewardedVideo(CBLocation.Default)){
 				Chartboost.showRewardedVideo(CBLocation.Default);
+				Chartboost.cacheRewardedVideo(CBLocation.Default);
 			}
 			else{
 				GoogleAnalyticsV3.instance.LogEvent("Ad Package","Heyzap Reward","Chartboost Missed",1L);

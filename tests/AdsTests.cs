@@ -48,9 +48,9 @@ public class AdsTests : SceneTest
 	[InlineData(1, "AdMob: interstitial shown", "AdMob: interstitial shown")]
 	[InlineData(4, "Heyzap: video ad shown", "Heyzap: video ad shown")]
 	[InlineData(5, "Unity Ads: video ad shown", "Heyzap: video ad shown")]
-	[InlineData(6, "Show chartboost reward video|Chartboost: rewarded video shown", "Show chartboost reward video|Heyzap: incentivized video shown",
-		"Show chartboost reward video|Analytics event: Ad Package / Chartboost Reward / Heyzap Missed / 1")]
-	[InlineData(7, "Heyzap: incentivized video shown", "Chartboost: rewarded video shown", "Analytics event: Ad Package / Heyzap Reward / Chartboost Missed / 1")]
+	// a rewarded video shown is cached or fetched again, so the same network serves the next one
+	[InlineData(6, "Show chartboost reward video|Chartboost: rewarded video shown", "Show chartboost reward video|Chartboost: rewarded video shown")]
+	[InlineData(7, "Heyzap: incentivized video shown", "Heyzap: incentivized video shown")]
 	[InlineData(9, "Analytics event: Ad Package / Exceptions / Default Value / 1|Chartboost: interstitial shown")]
 	[InlineData(0, "No ad here")]
 	public void EachRaisedFlagShowsTheFirstReadyNetworkOfTheCodesChain(int code, params string[] shown)
