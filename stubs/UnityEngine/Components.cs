@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): assets, sound, animation, camera and physics parts.
-// Plain: no sound is played (Host.Sounds records the one-shots), nothing is drawn and no physics runs (the host sends the messages).
+// Plain: no sound is played (Host.Sounds records the one-shots), nothing is drawn and no physics
+// runs (the host sends the messages).
 namespace UnityEngine
 {
 	public class Texture : Object { }
