@@ -438,7 +438,7 @@ public class CaptnAssigndScript : MonoBehaviour {
 	{
 		// The gate closes at 2 units per second by rescheduling itself with a zero delay, so it
 		// moves about one step per frame until its local x reaches 0 or less.
-		if(SlidingGate.transform.localPosition.x > (float)0.0)
+		if(SlidingGate.transform.localPosition.x > 0f)
 			{
 				SlidingGate.transform.Translate(-2f*Time.deltaTime,0f,0f);
 			
