@@ -599,7 +599,7 @@ public class VehicleControlScript : MonoBehaviour {
 			if (Input.GetMouseButtonDown(0)) {			
 				if (SteerWheelRect.Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0))) {
 					WheelTouched = true;
-					Vector2 MousePos=(Vector2)Input.mousePosition;
+					Vector2 MousePos=Input.mousePosition;
 					SteerWheelTempAngle = Vector2.Angle(Vector2.up, MousePos - SteerWheelCenter);
 				}
 			}
