@@ -267,11 +267,9 @@ public class VehicleControlScript : MonoBehaviour {
                  Buttons1.SetActive(false);
              }
              if (Input.GetKey(KeyCode.LeftArrow)){
-                 steerAngle = (Input.GetAxis("Horizontal"));
                     steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 700;
                  }
                  if (Input.GetKey(KeyCode.RightArrow)){
-                     steerAngle = (Input.GetAxis("Horizontal"));
                      steerAngle = Input.GetAxis("Horizontal") * Time.deltaTime * 700;
                  }
                  // The up arrow lets go of the brake, as the accelerate button does.
