@@ -15,8 +15,8 @@ public class VehicleControlScript : MonoBehaviour {
 	public WheelCollider RL;
 	public WheelCollider RR;
 	
-	float move1;
-	float move2;
+	float health;
+	float shownHealth;
 
 	float Feul=500;
 	
@@ -115,9 +115,9 @@ public class VehicleControlScript : MonoBehaviour {
 	
 	///Debug Vars
 	
-	Quaternion rota;
+	Quaternion resetRotation;
 	float move;
-	Vector3 prev;
+	Vector3 resetPosition;
 	void Start(){
 		GameOverbool = true;
 		PauseBool = true;
@@ -199,19 +199,19 @@ public class VehicleControlScript : MonoBehaviour {
 	void Update(){
 		// Builds the reset pose each frame: 5 units towards -x, with the y component of the
 		// rotation scaled by 0.2. Key H and the ResetVeh touch button both apply it.
-		prev=new Vector3();
-		rota=new Quaternion();
-		prev.x=transform.position.x-5;
-		prev.y=transform.position.y;
-		prev.z=transform.position.z;
-		rota.x=transform.rotation.x;
-		rota.y=0.2f*transform.rotation.y;
-		rota.z=transform.rotation.z;
-		rota.w=transform.rotation.w;
+		resetPosition=new Vector3();
+		resetRotation=new Quaternion();
+		resetPosition.x=transform.position.x-5;
+		resetPosition.y=transform.position.y;
+		resetPosition.z=transform.position.z;
+		resetRotation.x=transform.rotation.x;
+		resetRotation.y=0.2f*transform.rotation.y;
+		resetRotation.z=transform.rotation.z;
+		resetRotation.w=transform.rotation.w;
 		
 		if(Input.GetKeyDown(KeyCode.H)){
-			transform.position=prev;
-			transform.rotation=rota;
+			transform.position=resetPosition;
+			transform.rotation=resetRotation;
 		}
 		if(Input.GetKeyDown(KeyCode.R)){
 			Reverse=true;
@@ -431,8 +431,8 @@ public class VehicleControlScript : MonoBehaviour {
 								audio.PlayOneShot(click);
 							}
                          if (touch.phase == TouchPhase.Began && ResetVeh.HitTest(touch.position)){
-			                     transform.position=prev;
-								 transform.rotation=rota;
+			                     transform.position=resetPosition;
+								 transform.rotation=resetRotation;
 							}
                          // Stationary is required, so a finger moving over the button gives no
                          // torque. Touch torque scales with deltaTime, not fixedDeltaTime.
@@ -655,18 +655,18 @@ public class VehicleControlScript : MonoBehaviour {
 				GUI.Label(new Rect(Screen.width*0.45f,Screen.height*0.001f,Screen.width*0.1f,Screen.height*0.08f),PlayerPrefs.GetFloat("RemTime").ToString(), skin.customStyles[21]);
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), TimeFeulMaint);
 				
-				move1 = PlayerPrefs.GetFloat("ArmyJeepHealth");
+				health = PlayerPrefs.GetFloat("ArmyJeepHealth");
 		
-				// move2 eases toward the stored health for the bar position. The bar length uses
-				// the raw value.
-				if (move1 != move2) {
-			        move2 = Mathf.Lerp(move2, move1, Time.fixedDeltaTime);
+				// shownHealth eases toward the stored health for the bar position. The bar length
+				// uses the raw value.
+				if (health != shownHealth) {
+			        shownHealth = Mathf.Lerp(shownHealth, health, Time.fixedDeltaTime);
 			    }
 			    // A full bar is health / 120 of 55% of the screen height. For example, 100 health
 			    // gives about 46% of the height.
-			    GUI.DrawTexture(new Rect(Screen.width*0.0f, Screen.height*(0.5f-move2/1400), Screen.width*0.01f, (Screen.height*0.55f)*(PlayerPrefs.GetFloat("ArmyJeepHealth")/120)), Health_Bar);
+			    GUI.DrawTexture(new Rect(Screen.width*0.0f, Screen.height*(0.5f-shownHealth/1400), Screen.width*0.01f, (Screen.height*0.55f)*(PlayerPrefs.GetFloat("ArmyJeepHealth")/120)), Health_Bar);
 			    
-			    if (move1 < 30) {
+			    if (health < 30) {
 			    	GUI.Label(new Rect(Screen.width*0.1f,Screen.height*0.42f,Screen.width*0.2f, Screen.height*0.05f), string.Empty, skin.customStyles[14]);
 				  	if (GUI.Button(new Rect (0, Screen.height*0.4f, Screen.width*0.08f, Screen.height*0.08f), string.Empty, skin.customStyles[15]))
 					{
