@@ -56,20 +56,20 @@ public class AimController : MonoBehaviour {
 			                                    crossHairPivot.localPosition.y,
 			                                    crossHair.localPosition.z);
 		}
-		if(differenceY > 7.5f)
+		if(differenceY > maxYPos)
 		{
 			crossHair.localPosition=new Vector3(crossHair.localPosition.x,
 			                                    crossHairPivot.localPosition.y+maxYPos,
 			                                    crossHair.localPosition.z);
 		}
-		if(differenceX > 7.5f)
+		if(differenceX > maxXPos)
 		{
 			crossHair.localPosition=new Vector3(crossHairPivot.localPosition.x+maxXPos,
 			                                    crossHair.localPosition.y,
 			                                    crossHair.localPosition.z);
 		}
 		
-		if(differenceX < -7.5f)
+		if(differenceX < minXPos)
 		{
 			crossHair.localPosition=new Vector3(crossHairPivot.localPosition.x+minXPos,
 			                                    crossHair.localPosition.y,
