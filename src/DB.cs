@@ -89,13 +89,9 @@ public class DB : MonoBehaviour {
 
 		if(www.error == null){
 
-			string dataString = string.Empty;
-			dataString = www.text;
-
-			string[] splitDataString = null;
 			// Example: the reply "1,3,2,5,7" gives onLoad=1 (Admob), onPause=3, onGameOver=2,
 			// onLevelClear=5, onRewardVideo=7. The reply needs at least five fields.
-			splitDataString = dataString.Split(',');
+			string[] splitDataString = www.text.Split(',');
 
 			PlayerPrefs.SetString("onLoad",splitDataString[onLoadPlace]);
 			PlayerPrefs.SetString("onPause",splitDataString[onPausePlace]);
