@@ -677,8 +677,8 @@ public class CanControlScript : MonoBehaviour {
                 if (SteerWheelRect.Contains(new Vector3(Input.mousePosition.x,Screen.height - Input.mousePosition.y, 0)))
                 {
                     WheelTouched = true;
-                    Vector2 touch = Input.mousePosition;
-                    SteerWheelTempAngle = Vector2.Angle(Vector2.up, touch - SteerWheelCenter);
+                    Vector2 mousePos = Input.mousePosition;
+                    SteerWheelTempAngle = Vector2.Angle(Vector2.up, mousePos - SteerWheelCenter);
                 }
             }
 
