@@ -6,7 +6,7 @@ public class FuelMissionTests : SceneTest
 {
 	readonly GameObject jeep;
 
-	public FuelMissionTests() { jeep = VehicleControlScriptTests.Jeep().gameObject; }
+	public FuelMissionTests() { jeep = VehicleControlScriptTests.VehicleJeep().gameObject; }
 
 	static GameObject Trigger(GameObject go, string tag)
 	{

@@ -9,7 +9,7 @@ public class VehicleControlScriptTests : SceneTest
 		ResetVeh = new Vector2(525, 525), PauseT = new Vector2(975, 570);
 
 	/// <summary>The jeep with its Rigidbody, AudioSource, wheels and touch buttons (100 by 60 GUITextures).</summary>
-	public static VehicleControlScript Jeep()
+	public static VehicleControlScript VehicleJeep()
 	{
 		VehicleControlScript v = ((GameObject)Fresh(typeof(GameObject), "ArmyJeep")).AddComponent<VehicleControlScript>();
 		v.Buttons = new GameObject("Buttons");
@@ -61,7 +61,7 @@ public class VehicleControlScriptTests : SceneTest
 	[InlineData(true, true, -200, 0f)]
 	public void AcceleratorDrivesTheFourWheelsUpToTheSpeedCuts(bool touch, bool reverse, float rpm, float torque)
 	{
-		VehicleControlScript v = Jeep();
+		VehicleControlScript v = VehicleJeep();
 		Host.Frame();
 		if (reverse)
 		{
@@ -81,7 +81,7 @@ public class VehicleControlScriptTests : SceneTest
 		PlayerPrefs.SetFloat("Stars", 2);
 		PlayerPrefs.SetFloat("ArmyJeepHealth", 80);
 		PlayerPrefs.SetFloat("RemTime", 42);
-		VehicleControlScript v = Jeep();
+		VehicleControlScript v = VehicleJeep();
 		v.FL.rpm = 100;
 		Host.Frame();
 		Assert.True(Drew("18")); // 6 * 0.5 * 100 * 60 / 1000
@@ -98,7 +98,7 @@ public class VehicleControlScriptTests : SceneTest
 	[Fact]
 	public void ArrowKeysBrakeResetAndSteeringWheelDriveTheJeep()
 	{
-		VehicleControlScript v = Jeep();
+		VehicleControlScript v = VehicleJeep();
 		v.transform.position = new Vector3(20, 0, 0);
 		Host.Frame();
 		v.FL.rpm = 400;
@@ -149,7 +149,7 @@ public class VehicleControlScriptTests : SceneTest
 	public void EachRefillTakesOneStarAndIsRefusedUnderOne(string button, string key, float low, float gain, float stars)
 	{
 		PlayerPrefs.SetFloat("Stars", stars);
-		VehicleControlScript v = Jeep();
+		VehicleControlScript v = VehicleJeep();
 		Fill(v.gameObject.AddComponent<ArtilaryPickngScript>()).ObjFuelTime = new[] { key == "RemTime" ? low + 6 : 100 };
 		Host.Frame();
 		for (int i = 0; key == "ArmyJeepHealth" && i < 3; i++)
@@ -181,7 +181,7 @@ public class VehicleControlScriptTests : SceneTest
 	public void MenusStopTimeAndTheirButtonsResumeRestartLeaveOrGoOn(string open, string title, float y, int level, int builds, int from = 4)
 	{
 		int built = 0;
-		Host.levels[from] = () => { built++; Jeep(); };
+		Host.levels[from] = () => { built++; VehicleJeep(); };
 		Application.LoadLevel(from);
 		Host.Frame();
 		bool pause = title == "PAUSE,,@";
