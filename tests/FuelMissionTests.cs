@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 and 3: the mission script and VehicleControlScript on the jeep; the test plays physics.</summary>
+/// <summary>The fuel missions: the mission script and VehicleControlScript on the jeep; the test plays physics.</summary>
 public class FuelMissionTests : SceneTest
 {
 	readonly GameObject jeep;

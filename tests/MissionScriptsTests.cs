@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jeep's mission scripts (jobs 4-9 of issue 5): targets, pick-ups, drops, completion, failure.</summary>
+/// <summary>The jeep's mission scripts: targets, pick-ups, drops, completion, failure.</summary>
 public class MissionScriptsTests : SceneTest
 {
 	const float Step = 0.02f;

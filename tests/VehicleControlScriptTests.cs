@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: VehicleControlScript on the jeep, on a 1000 by 600 screen.</summary>
+/// <summary>VehicleControlScript on the jeep, on a 1000 by 600 screen.</summary>
 public class VehicleControlScriptTests : SceneTest
 {
 	// The touch buttons' centres (screen, y up).
